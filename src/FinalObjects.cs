@@ -1,0 +1,13 @@
+namespace symmetry
+{
+	/// <summary>
+	/// Has no fields or behaviour beyond its empty constructor.
+	/// </summary>
+	public class FinalObjects
+	{
+
+        public FinalObjects() {
+		}
+
+	}
+}
