@@ -29,10 +29,6 @@ namespace symmetry
             int conterizlomi = 0;
             Point zacasna = new Point(0,0);
             Point zacasna2 = new Point(0, 0);
-            Point[] tocke = new Point[4];
-            tocke[0] = new Point();
-            tocke[1] = new Point();
-            tocke[2] = new Point();
             ArrayList zdruzenaTocka = new ArrayList();
             // The stroke's first point starts the outline, and each accepted corner is appended
             // after it.
@@ -78,7 +74,7 @@ namespace symmetry
             {
 
                 Pravokotnik pravokotnik = new Pravokotnik();
-                pravokotnik.addPoints(tocke[0], tocke[1], tocke[2]);
+                pravokotnik.addPoints((Point)zdruzenaTocka[0], (Point)zdruzenaTocka[1], (Point)zdruzenaTocka[2]);
               
                 p.Color = Color.Red;
                 pravokotnik.narisiPrav(p, g);

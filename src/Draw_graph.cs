@@ -47,7 +47,7 @@ namespace symmetry
 
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.MenuItem menuItem4;
-        private System.Windows.Forms.MenuItem menuItem5;
+        protected System.Windows.Forms.MenuItem menuItem5;
         private System.Windows.Forms.MenuItem menuItem6;
 
         public Draw_graph()
@@ -336,14 +336,16 @@ namespace symmetry
 
         /// <summary>
         /// Draws through g from CreateGraphics, not e.Graphics. The view shown follows
-        /// menuItem5.Checked.
+        /// menuItem5.Checked, then menuItem6.Checked; with neither it is the chart by class.
         /// </summary>
         private void panel1_Paint(object sender, System.Windows.Forms.PaintEventArgs e) {
             
             if (menuItem5.Checked)
                 narisiObjekte1();
-            else
+            else if (menuItem6.Checked)
                 narisiGraf();
+            else
+                narisiObjekte();
             
         }
 
@@ -351,7 +353,7 @@ namespace symmetry
         /// Draws type 1 bars, then type 3 bars, then a blue line where the type 3 bars start, then
         /// type 2 bars. Each group is drawn left to right in graph order.
         /// </summary>
-        private void narisiObjekte() {
+        protected void narisiObjekte() {
             int j = 0;
             int razmik = 1;
             int visina = 1;
@@ -608,8 +610,10 @@ namespace symmetry
                 cordinatesRead = true;
                 if (menuItem5.Checked)
                     narisiObjekte1();
-                else
+                else if (menuItem6.Checked)
                     narisiGraf();
+                else
+                    narisiObjekte();
             }
         }
 

@@ -6,7 +6,7 @@ namespace symmetry
     /// Force function that applies a constant gravitation. This force function
     /// has two parameters: the overall constant (a multiplicative constant --
     /// higher numbers lead to graph separating out more) and the direction
-    /// of the gravity (an angle expressed in radians).
+    /// of the gravity (an angle expressed in degrees).
     /// </summary>
     public class GravitationalForce : AbstractForce
     {
@@ -35,12 +35,12 @@ namespace symmetry
 
         /// <summary>
         /// Initialize a new GravitationalForce with the given constant force and
-        /// direction. The direction is expressed in radians.
+        /// direction. The direction is expressed in degrees.
         /// </summary>
         /// <param name="forceConstant">the magnitude of the force to apply (proportional to
         /// the mass of each object)</param>
         /// <param name="direction">the direction of the gravitational force, expressed in
-        /// radians</param>
+        /// degrees</param>
         public GravitationalForce(float forceConstant, float direction)
         {
             // Values are stored in index order: constant at 0, direction at 1.
@@ -74,10 +74,9 @@ namespace symmetry
 
         public override void  getForce(ForceItem item)
         {
-            // theta is -direction × 180 / π, and that value goes straight to Math.Cos and
-            // Math.Sin, which take radians. With DEFAULT_DIRECTION of -90 this gives theta ≈
-            // 5156.6.
-            float theta = (float) (- params_Renamed[DIRECTION] / System.Math.PI * 180);
+            // The direction in degrees becomes radians with its sign turned, since y grows down
+            // the screen: the default -90 pulls down (+y) and 90 pulls up.
+            float theta = (float) (- params_Renamed[DIRECTION] * System.Math.PI / 180);
             // Scaling by mass cancels the divide by mass in the integrators, so every item gets
             // the same acceleration.
             float v = params_Renamed[GRAVITATIONAL_CONST] * item.mass;

@@ -36,6 +36,12 @@ namespace symmetry
 		public void addLastPoint(Point p4) {
 			p2 = p4;
 		}
+		public void addFirstPoint(int x, int y) {
+			p1 = new Point(x, y);
+		}
+		public void addLastPoint(int x, int y) {
+			p2 = new Point(x, y);
+		}
 		public void addColor(string s) {
 			color = s;
 		}

@@ -20,8 +20,8 @@ namespace symmetry
         public static double ocutlivostVelikosti = 0.1; //Po tej vrednosti pri funkciji zaokroziKote() le to zaokrozuje
 
         /// <summary>
-        /// Previous direction vector used by klasificiraj. It starts as (0,0), which gives a zero
-        /// side and a NaN angle.
+        /// Previous direction vector used by klasificiraj, kept from its last call. It starts as
+        /// (0,0), which gives a zero side and a NaN angle on the first call.
         /// </summary>
         private Point lastVektor = Point.Empty;
 
@@ -50,6 +50,7 @@ namespace symmetry
             c2 = pointDistance(t3, t2);
             c3 = pointDistance(t1, t2);
 
+            lastVektor = new Point(x, y);
             return angleBetweenPoints(c1, c2, c3);
 
         }
@@ -73,8 +74,9 @@ namespace symmetry
         public double angleBetweenPoints(double a, double b, double c)
         {
             
-            // Returns radians, in [0, PI] for valid triangles.
-            return Math.Acos((a * a + b * b - c * c) / (2 * a * b));
+            // Returns radians, in [0, PI] for valid triangles. Rounding can take the cosine of a
+            // straight run just past -1, so it is held to [-1, 1].
+            return Math.Acos(Math.Max(-1, Math.Min(1, (a * a + b * b - c * c) / (2 * a * b))));
             
         }
         /// <summary>
@@ -240,15 +242,15 @@ namespace symmetry
                     }
                 }
             }//konec 2 fore
-           // Sums every negative coordinate rather than taking the minimum, then shifts the whole
-           // stroke by that sum. E.g. X values -3 and -5 shift everything right by 8.
+           // Shifts the whole stroke by its most negative coordinate, so the lowest lands on 0.
+           // E.g. X values -3 and -5 shift everything right by 5.
            int posymX = 0;
            int posymY = 0;
            for (i = 0; i < st.numberOfPoints(); i++)
            {
                P01 = st.returnElement(i);
-               if (P01.X < 0) posymX += P01.X;
-               if (P01.Y < 0) posymY += P01.Y;
+               if (P01.X < posymX) posymX = P01.X;
+               if (P01.Y < posymY) posymY = P01.Y;
            }
            for (i = 0; i < st.numberOfPoints(); i++)
            {

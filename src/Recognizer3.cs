@@ -91,16 +91,16 @@ namespace symmetry
 
             for (int i = 0; i < st.numberOfPoints(); i += 10)
             {
-                // Non-maximum suppression in blocks of ten: within i..i+8 only the strongest score
-                // survives and the others are set to 0. Index i+9 is not compared in any block.
+                // Non-maximum suppression in blocks of ten: within i..i+9 only the strongest score
+                // survives and the others are set to 0.
                 int sl = i;
-                for (int j = i + 1; j < st.numberOfPoints() && j < i + 9; j++)
+                for (int j = i + 1; j < st.numberOfPoints() && j < i + 10; j++)
                 {
 
 
                         // sl holds the current block maximum. On a tie the later point j is
                         // zeroed, so the earlier one wins.
-                        if (st.returnRecognition(sl) > st.returnRecognition(j))
+                        if (st.returnRecognition(j) > st.returnRecognition(sl))
                         {
                             st.changeRecognition(sl, 0);
                             sl = j;

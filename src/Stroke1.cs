@@ -66,14 +66,10 @@ namespace symmetry
 				time_intervals.Add(tick);
 			}
 		}
-		/// <summary>
-		/// Unlike the point, the tick is appended at the end, so after an insert time_intervals no
-		/// longer lines up index for index with oneStroke.
-		/// </summary>
 		public void insertPoint(Point p, double tick, int index) {
 			lock(this) {  // thread safe stuff
 				oneStroke.Insert(index, p);
-				time_intervals.Add(tick);
+				time_intervals.Insert(index, tick);
 			}
 		}
 		public void addPoint(Point p, double tick, double recognition) {
@@ -311,12 +307,9 @@ namespace symmetry
 				forceSim.addForce(force);
 			}
 		}
-		/// <summary>
-		/// Only the two items reach the simulator; coeff and length are accepted but not passed on.
-		/// </summary>
 		public void addSpring(ForceItem fi1, ForceItem fi2, float coeff, float length) {  // spojevalne sile med posameznimi točkami forceItemsov
 			lock(this) {  // thread safe stuff
-				forceSim.addSpring(fi1, fi2);
+				forceSim.addSpring(fi1, fi2, coeff, length);
 			}
 		}
 		public void addSpeedlimit(float speed) {

@@ -575,6 +575,42 @@ namespace symmetry
 			clock1.Start();		
 		}
 
+		/// <summary>
+		/// While drawing, each point goes into the stroke with its time, the scores are computed
+		/// again and markSquareA marks the corners found so far. While a corner is dragged with
+		/// the right button, the corner follows the pointer.
+		/// </summary>
+		private void panel1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if(mouseDown)
+			{
+				Point pt = new Point(e.X, e.Y);
+				clock1.Stop();
+				timer += clock1.Duration;
+				clock1.Start();
+				oneSt.addPoint(pt, timer);
+				counter2++;
+				if(oneSt.numberOfPoints() > 1)
+				{
+					g.DrawLine(p, oneSt.returnElement(oneSt.numberOfPoints()-2), pt);
+				}
+				oneSt.clearPointRecognition();
+				oneSt.clearPointRecognitionAngle();
+				oneSt.clearPointRecognitionSpeed();
+				r.getSpeed(oneSt, 3);
+				r.getAngle(oneSt, 2);
+				r.addRecog2000(oneSt, 15);
+				calcR(oneSt);
+				markSquareA(2);
+			}
+			else if(rightButtonDown)
+			{
+				rightButtonDownPoint = new Point(e.X, e.Y);
+				allSt.returnStrokeObject(indexAll).markedCornersL[indexSq] = rightButtonDownPoint;
+				refreshScreenF();
+			}
+		}
+
 		private void panel1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			Color tempc;

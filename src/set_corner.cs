@@ -305,6 +305,12 @@ namespace symmetry
 		}
 		#endregion
 
+		[STAThread]
+		static void Main() 
+		{
+			Application.Run(new Set_corner());
+		}
+
 		/** Odvisno od tega kateri korak je trenutno izveden se poklice ena od metod, ki narise kot med
 		 * dvema pravokotnikoma in narisano stroko.
 		 */
@@ -474,6 +480,33 @@ namespace symmetry
 			}
 			this.timer = 0;
 			this.clock1.Start();
+		}
+
+		/** Med risanjem se vsaka tocka s svojim casom doda v stroko, ocene se izracunajo na novo
+		 * in chooseC() narise, kar zahteva izbrani gumb.
+		 */
+		private void panel1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if(this.mouseDown && this.objectDrawn == 0)
+			{
+				Point pt = new Point(e.X, e.Y);
+				this.clock1.Stop();
+				this.timer += this.clock1.Duration;
+				this.clock1.Start();
+				this.oneSt.addPoint(pt, this.timer);
+				this.counter2++;
+				if(this.oneSt.numberOfPoints() > 1)
+				{
+					oneSt.clearPointRecognition();
+					oneSt.clearPointRecognitionAngle();
+					oneSt.clearPointRecognitionSpeed();
+					r.getSpeed(oneSt, 3);
+					r.getAngle(oneSt, 2);
+					r.addRecog2000(oneSt, 15);
+					this.calcR(oneSt);
+					this.chooseC(pt, this.oneSt.returnElement(this.oneSt.numberOfPoints() - 2));
+				}
+			}
 		}
 
 		private void panel1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
