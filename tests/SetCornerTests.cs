@@ -199,7 +199,8 @@ namespace symmetry.Tests
         [Fact]
         public void DrawGraph2OpensOnTheChartByClassAndItsToolsMenuStillSwitches()
         {
-            DrawCorner();
+            // a short corner, so that the bars by class leave the blue line in sight
+            Ui.Draw(form, true, new Point(115, 315), new Point(115, 215), new Point(215, 215));
 
             Ui.Click(form, "menuItem12");
             Form dg = Opened(typeof(Draw_graph_2));

@@ -57,7 +57,8 @@ namespace symmetry.Tests
             }
             catch (TargetInvocationException e)
             {
-                throw e.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
             }
         }
 
@@ -81,7 +82,7 @@ namespace symmetry.Tests
         }
 
         /// <summary>
-        /// Draws a stroke through the corners given, three pixels a move and a few milliseconds
+        /// Draws a stroke through the corners given, two pixels a move and a few milliseconds
         /// apart, pausing at each inner corner as a hand does, and ends it with mouse-up unless
         /// told not to.
         /// </summary>
@@ -91,7 +92,7 @@ namespace symmetry.Tests
             for (int c = 1; c < corners.Length; c++)
             {
                 Point a = corners[c - 1], b = corners[c];
-                int steps = (int)Math.Max(1, Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y)) / 3);
+                int steps = (int)Math.Max(1, Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y)) / 2);
                 for (int s = 1; s <= steps; s++)
                 {
                     Mouse(f, "MouseMove", a.X + (b.X - a.X) * s / steps, a.Y + (b.Y - a.Y) * s / steps);

@@ -1,0 +1,175 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using Xunit;
+
+namespace symmetry.Tests
+{
+    public class ForceTests
+    {
+        static ForceItem Item(float x, float y)
+        {
+            ForceItem item = new ForceItem();
+            item.location[0] = x;
+            item.location[1] = y;
+            return item;
+        }
+
+        static ArrayList Items(ForceSimulator sim)
+        {
+            ArrayList all = new ArrayList();
+            IEnumerator e = sim.Items;
+            while (e.MoveNext())
+                all.Add(e.Current);
+            return all;
+        }
+
+        // counts what the simulator hands a spring force
+        class SpringCounter : Force
+        {
+            public int springs;
+            public bool ItemForce { get { return false; } }
+            public bool isSpringForce() { return true; }
+            public void getForce(ForceItem item) { throw new InvalidOperationException(); }
+            public void getForce(Spring spring) { springs++; }
+        }
+
+        [Fact]
+        public void AStrokesPointsFallUnderGravityAndMoveWithTheirItems()
+        {
+            Stroke1 st = new Stroke1();
+            for (int i = 0; i < 3; i++)
+            {
+                st.addPoint(new Point(50 + 10 * i, 50), i);
+                st.addForceItem(Item(50 + 10 * i, 50));
+            }
+            st.addForce(new GravitationalForce());
+            st.addSpeedlimit(1);
+
+            using (Bitmap bmp = new Bitmap(200, 200))
+            using (Graphics g = Graphics.FromImage(bmp))
+                st.runForceSimulator(1000, 2, g);
+
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Equal(50 + 10 * i, st.returnElement(i).X);
+                Assert.InRange(st.returnElement(i).Y, 95, 105);
+                Assert.Equal((int)st.returnForceItem(i).location[1], st.returnElement(i).Y);
+            }
+
+            st.addForce(new GravitationalForce(GravitationalForce.DEFAULT_FORCE_CONSTANT, 90));
+            Point before = st.returnElement(0);
+            using (Bitmap bmp = new Bitmap(200, 200))
+            using (Graphics g = Graphics.FromImage(bmp))
+                st.runForceSimulator(1, 2, g);
+            Assert.Equal(before, st.returnElement(0));
+        }
+
+        [Fact]
+        public void CircularWallPushesAnItemInsideTowardTheCentre()
+        {
+            ForceItem item = Item(5, 0);
+            new CircularWallForce(0, 0, 10).getForce(item);
+
+            Assert.True(item.force[0] < 0);
+            Assert.Equal(0, item.force[1], 6);
+        }
+
+        [Fact]
+        public void TheSpringFactoryHandsBackAReclaimedSpringWithNewValues()
+        {
+            ForceItem a = Item(0, 0), b = Item(1, 1), c = Item(2, 2), d = Item(3, 3);
+            Spring s = Spring.Factory.getSpring(a, b, 1, 2);
+            Spring.Factory.reclaim(s);
+            Assert.Null(s.item1);
+
+            Spring again = Spring.Factory.getSpring(c, d, 3, 4);
+
+            Assert.Same(s, again);
+            Assert.Same(c, again.item1);
+            Assert.Same(d, again.item2);
+            Assert.Equal(3, again.coeff);
+            Assert.Equal(4, again.length);
+        }
+
+        [Fact]
+        public void ForceParametersReadAndWriteByIndexAndThrowOutsideTheRange()
+        {
+            GravitationalForce f = new GravitationalForce();
+            Assert.Equal(2, f.ParameterCount);
+            Assert.Equal("Direction", f.getParameterName(GravitationalForce.DIRECTION));
+            Assert.Equal(GravitationalForce.DEFAULT_FORCE_CONSTANT, f.getParameter(GravitationalForce.GRAVITATIONAL_CONST));
+
+            f.setParameter(GravitationalForce.DIRECTION, 45);
+            Assert.Equal(45, f.getParameter(GravitationalForce.DIRECTION));
+
+            Assert.Throws<IndexOutOfRangeException>(() => f.getParameter(2));
+            Assert.Throws<IndexOutOfRangeException>(() => f.setParameter(-1, 0));
+            Assert.Throws<IndexOutOfRangeException>(() => f.getParameterName(2));
+        }
+
+        [Fact]
+        public void TheSpeedLimitCapsTheVelocityInEachIntegrator()
+        {
+            ForceSimulator sim = new ForceSimulator();
+            ForceItem item = Item(0, 0);
+            sim.addItem(item);
+            sim.addForce(new GravitationalForce(1, -90));
+            sim.SpeedLimit = 0.5f;
+
+            sim.runSimulator(10);
+            Assert.InRange(Math.Sqrt(item.velocity[0] * item.velocity[0] + item.velocity[1] * item.velocity[1]), 0.49, 0.5001);
+
+            item.velocity[1] = 0;
+            sim.accumulate();
+            new EulerIntegrator().integrate(sim, 10);
+            Assert.InRange(Math.Sqrt(item.velocity[0] * item.velocity[0] + item.velocity[1] * item.velocity[1]), 0.49, 0.5001);
+        }
+
+        [Fact]
+        public void AccumulateStartsEveryStepFromZeroForce()
+        {
+            ForceSimulator sim = new ForceSimulator();
+            ForceItem item = Item(0, 0);
+            item.force[0] = 100;
+            item.force[1] = 100;
+            sim.addItem(item);
+            sim.addItem(item);
+            sim.addForce(new GravitationalForce());
+
+            sim.accumulate();
+            sim.accumulate();
+
+            Assert.Equal(0, item.force[0], 6);
+            Assert.Equal(GravitationalForce.DEFAULT_FORCE_CONSTANT, item.force[1], 6);
+            Assert.Single(Items(sim));
+        }
+
+        [Fact]
+        public void ClearLeavesNoItemOrSpringBehind()
+        {
+            Stroke1 st = new Stroke1();
+            ForceItem a = Item(0, 0), b = Item(10, 0);
+            st.addForceItem(a);
+            st.addForceItem(b);
+            SpringCounter counter = new SpringCounter();
+            st.addForce(counter);
+            Spring pooled = Spring.Factory.getSpring(a, b, 1, 1);
+            Spring.Factory.reclaim(pooled);
+            st.addSpring(a, b, 2, 5);
+            ForceSimulator sim = st.returnForceSimulator();
+            sim.accumulate();
+            Assert.Equal(1, counter.springs);
+            Assert.Same(a, pooled.item1);
+            Assert.Equal(2, pooled.coeff);
+            Assert.Equal(5, pooled.length);
+
+            st.clearStroke();
+            sim.accumulate();
+
+            Assert.Empty(Items(sim));
+            Assert.Equal(1, counter.springs);
+            Assert.Null(pooled.item1);
+        }
+    }
+}
