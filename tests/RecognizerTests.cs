@@ -12,12 +12,12 @@ namespace symmetry.Tests
         static Stroke1 LShape()
         {
             Stroke1 st = new Stroke1();
-            int[] steps = { 2, 3, 1, 3, 2 };
+            int[] steps = { 2, 1, 1 };
             Point p = new Point(0, 100);
             for (int i = 0; i <= 40; i++)
             {
                 st.addPoint(p, i * 0.01);
-                int s = steps[i % 5];
+                int s = steps[i % 3];
                 p = i < 20 ? new Point(p.X + s, p.Y - s) : new Point(p.X + s, p.Y + s);
             }
             return st;

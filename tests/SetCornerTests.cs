@@ -63,6 +63,7 @@ namespace symmetry.Tests
         public void ACornerDrawnBetweenTheSquaresIsRecordedScoredAndTheNextPairFollows()
         {
             DrawCorner();
+            Assert.True(Ui.CountPixels(Panel(), Color.Gold) > 20);
 
             Assert.Equal(1, Strokes().numberOfStrokes());
             Stroke1 st = Strokes().returnStrokeObject(0);
@@ -209,6 +210,7 @@ namespace symmetry.Tests
             Assert.Equal(0, Ui.CountPixels(dg, Color.Yellow));
             dg.Refresh();
             Assert.True(Ui.CountPixels(dg, Color.Blue) > 10);
+            Assert.Equal(0, Ui.CountPixels(dg, Color.Yellow));
 
             Ui.Click(dg, "menuItem5");
             Assert.Equal(0, Ui.CountPixels(dg, Color.Blue));
