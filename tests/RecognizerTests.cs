@@ -8,8 +8,9 @@ namespace symmetry.Tests
         Recognizer r = new Recognizer();
 
         // An L on its side: a diagonal run with uneven steps, as a hand draws, a right-angle
-        // corner at point 20, then a second diagonal run; a point every 10 ms.
-        static Stroke1 LShape()
+        // corner at point 20, then a second diagonal run; a point every 10 ms. It is scored with
+        // the windows that the forms use.
+        Stroke1 ScoredL()
         {
             Stroke1 st = new Stroke1();
             int[] steps = { 2, 1, 1 };
@@ -20,16 +21,16 @@ namespace symmetry.Tests
                 int s = steps[i % 3];
                 p = i < 20 ? new Point(p.X + s, p.Y - s) : new Point(p.X + s, p.Y + s);
             }
+            r.getSpeed(st, 3);
+            r.getAngle(st, 2);
+            r.addRecog2000(st, 15);
             return st;
         }
 
         [Fact]
         public void AnLScoresARightAngleAtItsCornerAStraightAngleOnItsRunsAndItsLargestLinearityAtTheCorner()
         {
-            Stroke1 st = LShape();
-            r.getSpeed(st, 3);
-            r.getAngle(st, 2);
-            r.addRecog2000(st, 15);
+            Stroke1 st = ScoredL();
 
             Assert.Equal(st.numberOfPoints(), st.numberOfPointsA());
             Assert.InRange(st.returnRecognitionAngle(20), 89, 91);
@@ -48,10 +49,7 @@ namespace symmetry.Tests
         [Fact]
         public void PointsWhoseWindowLeavesTheStrokeGetNoValue()
         {
-            Stroke1 st = LShape();
-            r.getSpeed(st, 3);
-            r.getAngle(st, 2);
-            r.addRecog2000(st, 15);
+            Stroke1 st = ScoredL();
 
             int last = st.numberOfPoints() - 1;
             Assert.Equal(-1, st.returnRecognitionSpeed(2));
