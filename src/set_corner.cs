@@ -306,7 +306,7 @@ namespace symmetry
 		#endregion
 
 		[STAThread]
-		static void Main() 
+		static void Main()
 		{
 			Application.Run(new Set_corner());
 		}
