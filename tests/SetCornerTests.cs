@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -13,17 +14,8 @@ namespace symmetry.Tests
 
         public void Dispose()
         {
-            foreach (Form f in new FormCollectionCopy())
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 f.Dispose();
-        }
-
-        class FormCollectionCopy : System.Collections.Generic.List<Form>
-        {
-            public FormCollectionCopy()
-            {
-                foreach (Form f in Application.OpenForms)
-                    Add(f);
-            }
         }
 
         // a corner from the first square up to the diagonal and across to the second square

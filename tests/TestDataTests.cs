@@ -28,9 +28,9 @@ namespace symmetry.Tests
             return Ui.Get<Strokes1>(form, "allSt").returnStrokeObject(i);
         }
 
-        void DrawRectangle()
+        void DrawRectangle(bool release = true)
         {
-            Ui.Draw(form, true, new Point(100, 100), new Point(300, 100), new Point(300, 250), new Point(100, 250), new Point(100, 100));
+            Ui.Draw(form, release, new Point(100, 100), new Point(300, 100), new Point(300, 250), new Point(100, 250), new Point(100, 100));
         }
 
         static Point[] Arc(int cx, int cy, int radius, double from, double to, int n)
@@ -47,7 +47,7 @@ namespace symmetry.Tests
         [Fact]
         public void AClosedFourSidedStrokeGetsItsCornersWhileDrawingAndComesBackSquared()
         {
-            Ui.Draw(form, false, new Point(100, 100), new Point(300, 100), new Point(300, 250), new Point(100, 250), new Point(100, 100));
+            DrawRectangle(false);
             Assert.Equal(3, Ui.Get<Stroke1>(form, "oneSt").markedCornersL.Count);
             Ui.Mouse(form, "MouseUp", 100, 100);
 

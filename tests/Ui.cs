@@ -70,8 +70,7 @@ namespace symmetry.Tests
         /// <summary>Clicks a menu item or button through its own Click event.</summary>
         public static void Click(object o, string field)
         {
-            object item = Get<object>(o, field);
-            Call(item, item is MenuItem ? "OnClick" : "PerformClick", item is MenuItem ? new object[] { EventArgs.Empty } : new object[0]);
+            Call(Get<object>(o, field), "PerformClick");
             Pump(100);
         }
 
