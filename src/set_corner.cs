@@ -1026,8 +1026,7 @@ namespace symmetry
 				{
 					pMousePos = oneSt.returnElement(j);
 					lastPoint = oneSt.returnElement(j+1);
-					// The range check tests point j+1, but the colour comes from point j's score.
-					if(oneSt.returnRecognitionAll(j+1) >= 0 && oneSt.returnRecognitionAll(j+1) <= 1)
+					if(oneSt.returnRecognitionAll(j) >= 0 && oneSt.returnRecognitionAll(j) <= 1)
 					{
 						p.Color = returnColor(oneSt.returnRecognitionAll(j));
 					}

@@ -82,6 +82,22 @@ namespace symmetry.Tests
         }
 
         [Fact]
+        public void Coloring2ColoursAStraightRunWhileDrawingAndTheStrokeIsStillScored()
+        {
+            Ui.Click(form, "radioButton2");
+
+            // a level run of 50 points, whose linearities are all 0 until the turn
+            Ui.Draw(form, true, new Point(115, 315), new Point(215, 315), new Point(215, 215));
+
+            Assert.Equal(1, Strokes().numberOfStrokes());
+            Stroke1 st = Strokes().returnStrokeObject(0);
+            for (int i = 0; i < st.numberOfPoints(); i++)
+                Assert.InRange(st.returnRecognitionAll(i), 0, 1);
+            Color middle = (Color)Ui.Call(form, "returnColor", st.returnRecognitionAll(st.numberOfPoints() / 2));
+            Assert.True(Ui.CountPixels(Panel(), middle) > 5);
+        }
+
+        [Fact]
         public void APressOutsideBothSquaresDrawsNothing()
         {
             Ui.Draw(form, true, new Point(300, 250), new Point(300, 150), new Point(415, 115));
