@@ -76,30 +76,33 @@ namespace symmetry
 		}
 		// spreminjam velikost linije
 		public void setSize(int length) {
-			// Steps both ends inward one pixel in x and y until the integer length is at most the
-			// target; a target below zero never ends the loop.
+			// Steps both ends toward each other one pixel in x and in y, an axis on which they
+			// already meet staying put, until the integer length is at most the target; a target
+			// below zero never ends the loop.
 			while ((int)Math.Sqrt(Math.Pow((double)(p2.X-p1.X),2) + Math.Pow((double)(p1.Y-p2.Y),2))>length) {
+				int smerX = Math.Sign(p1.X-p2.X);
+				int smerY = Math.Sign(p1.Y-p2.Y);
 				if (p2.X>p1.X) {
 					p1.X = p1.X +1;
-					p1.Y = p1.Y -1;
+					p1.Y = p1.Y -smerY;
 					p2.X = p2.X -1;
-					p2.Y = p2.Y +1;
+					p2.Y = p2.Y +smerY;
 				}
 				else {
-					p1.X = p1.X -1;
-					p1.Y = p1.Y -1;
-					p2.X = p2.X +1;
-					p2.Y = p2.Y +1;
+					p1.X = p1.X -smerX;
+					p1.Y = p1.Y -smerY;
+					p2.X = p2.X +smerX;
+					p2.Y = p2.Y +smerY;
 				}
 			}
 		}
 		/// <summary>
-		/// Slope and intercept of y = a*x + n from the two end points, in integer arithmetic: a
-		/// vertical line (equal X) divides by zero, and p1.X of 0 also throws.
+		/// Slope and intercept of y = a*x + n from the two end points, in floating point. A
+		/// vertical line (equal X) has none; isPointOnLine then goes by its bounds alone.
 		/// </summary>
 		public void CreateLine () {
-			n=(p1.Y*p2.X)/(p2.X-p1.X) - (p1.X*p2.Y)/(p2.X-p1.X);
-			a = (p1.Y - n)/p1.X;
+			n=(double)(p1.Y*p2.X)/(p2.X-p1.X) - (double)(p1.X*p2.Y)/(p2.X-p1.X);
+			a = (double)(p2.Y - p1.Y)/(p2.X - p1.X);
 
 			if (p1.X>=p2.X) {
 				upX = p1.X;
@@ -127,7 +130,7 @@ namespace symmetry
 				// a whole-pixel y.
 				double x=(int)(a*po.X + n);
 				
-				if ((Math.Abs(x-po.Y)) <= 5) {   // 5 je za radiu dovolj natančen "gumi"?
+				if (upX == downX || (Math.Abs(x-po.Y)) <= 5) {   // 5 je za radiu dovolj natančen "gumi"?
 					return true;
 				}
 				else {

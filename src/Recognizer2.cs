@@ -282,6 +282,7 @@ namespace symmetry
             }
 
             sucPointsJ.Clear(); sucPointsI.Clear();
+            vmesnaCrtaZKoncnimiTockami.Dispose();
 
             return st;
         }//konec funkcije
@@ -476,6 +477,7 @@ namespace symmetry
                 }
             }
             sucPointsJ.Clear(); sucPointsI.Clear(); sucPointsStroke.Clear();
+            vmesnaCrtaZKoncnimiTockami.Dispose();
 
             return st;
         }
@@ -566,12 +568,16 @@ namespace symmetry
 
                 str.clearStroke(); //Spraznimo obrisa za lazje prepisovanje novih podatkov
 
-                // The last control point is neither added nor drawn as a start point.
+                // Each control point is added and drawn to the next; the last one, which starts no
+                // line, is added after the loop.
                 for (i = 0; i < dejanskiStorke.markedCornersL.Count - 1; i++)
                 {
                     stc.addPoint((Point)dejanskiStorke.markedCornersL[i], 0.0);
                         g.DrawLine(vmesnaCrtaZKoncnimiTockami, (Point)dejanskiStorke.markedCornersL[i], (Point)dejanskiStorke.markedCornersL[i + 1]);
                 }
+                if (i < dejanskiStorke.markedCornersL.Count)
+                    stc.addPoint((Point)dejanskiStorke.markedCornersL[i], 0.0);
+                vmesnaCrtaZKoncnimiTockami.Dispose();
                 
                 double minimalnaDistanca = 15;
 
@@ -586,10 +592,17 @@ namespace symmetry
                     d1 = Math.Sqrt(dx1 * dx1 + dy1 * dy1);
 
                     // Points closer than 15 pixels are removed. i-- rechecks the same point
-                    // against its new neighbour.
+                    // against its new neighbour. The last point is the curve's end, so the one
+                    // before it goes instead, and the point before that is checked next.
                     if (d1 < minimalnaDistanca)
                     {
-                        stc.removePoint(i + 1);
+                        if (i > 0 && i + 1 == stc.numberOfPoints() - 1)
+                        {
+                            stc.removePoint(i);
+                            i--;
+                        }
+                        else
+                            stc.removePoint(i + 1);
                         i--;
                     }
                 }
@@ -599,6 +612,7 @@ namespace symmetry
                 return stc;
 
             }
+            vmesnaCrtaZKoncnimiTockami.Dispose();
             return str;
 
         }

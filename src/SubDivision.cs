@@ -10,7 +10,8 @@ namespace symmetry
 	{
 		/// <summary>
 		/// Windows of 3 points that advance by 2, so neighbouring windows share an end point; with
-		/// 5 corners the windows start at 0 and 2.
+		/// 5 corners the windows start at 0 and 2. The last window takes what is left, so with 4
+		/// corners the windows are 0..2 and 2..3.
 		/// </summary>
 		public int subSampleSize=3;
 		public SubDivision()
@@ -18,8 +19,8 @@ namespace symmetry
 		}
 
 		/// <summary>
-		/// Replaces markedCornersL in place and returns the same stroke; with fewer than
-		/// subSampleSize corners the list ends up empty.
+		/// Replaces markedCornersL in place and returns the same stroke; with fewer than two
+		/// corners the list ends up empty.
 		/// </summary>
 		public Stroke1 subdivision(Stroke1 str1, int numOfLoops)
 		{
@@ -30,10 +31,10 @@ namespace symmetry
 
 			PointF pf1, pf2;
 
-			for(int i=0; i<str1.markedCornersL.Count-subSampleSize+1; i+=subSampleSize-1)
+			for(int i=0; i<str1.markedCornersL.Count-1; i+=subSampleSize-1)
 			{
 				Vold.Clear();
-				for(int j=i; j<i+subSampleSize; j++)
+				for(int j=i; j<i+subSampleSize && j<str1.markedCornersL.Count; j++)
 				{
 					Point p=(Point)str1.markedCornersL[j];
 					pf1=new PointF();
@@ -49,8 +50,8 @@ namespace symmetry
 					{
 						Vnew.Add((PointF)Vold[k1]);
 					}
-					// Each midpoint is inserted right after the entry whose integer position
-					// matches the old point, which doubles the segment count per pass.
+					// Each midpoint is inserted right after the entry that is the old point, which
+					// doubles the segment count per pass.
 					for(int l=0; l<Vold.Count-1; l++)
 					{
 						pf1=(PointF)Vold[l];
@@ -70,7 +71,7 @@ namespace symmetry
 							Point Pold=new Point();
 							Pold.X=(int)pf2.X;
 							Pold.Y=(int)pf2.Y;
-							if(Pnew==Pold)
+							if(pf1==pf2)
 							{
 								break;
 							}
@@ -155,7 +156,7 @@ namespace symmetry
 								Pnew.Y=(int)pf1.Y;
 								Pold.X=(int)pf2.X;
 								Pold.Y=(int)pf2.Y;
-								if(Pnew==Pold)
+								if(pf1==pf2)
 								{
 									Vnew.Insert(l1, np);
 									Vnew.RemoveAt(l1+1);  // ta dva!

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace symmetry.Tests
@@ -137,6 +138,7 @@ namespace symmetry.Tests
             Assert.True(Form1.krivulja);
             Assert.NotSame(polyline, curve);
             Assert.True(curve.numberOfPoints() >= 5);
+            Assert.Equal(drawn.returnElement(60), curve.returnElement(curve.numberOfPoints() - 1));
             for (int i = 0; i < curve.numberOfPoints(); i++)
             {
                 Point p = curve.returnElement(i);
@@ -168,6 +170,49 @@ namespace symmetry.Tests
             Assert.Equal(new Point(0, 0), st.markedCornersL[0]);
             foreach (Point p in st.markedCornersL)
                 Assert.True(p.X >= p.Y && p.X <= 60 && p.Y >= 0);
+
+            // an even number of corners: the last one still ends the list
+            st.markedCornersL.Clear();
+            foreach (Point p in new[] { new Point(0, 0), new Point(60, 0), new Point(60, 60), new Point(0, 60) })
+                st.markedCornersL.Add(p);
+            new SubDivision().subdivision(st, 3);
+            Assert.Equal(new Point(0, 60), st.markedCornersL[st.markedCornersL.Count - 1]);
+
+            // corners close together, drawn right to left: the points stay in drawing order
+            st.markedCornersL.Clear();
+            foreach (Point p in new[] { new Point(11, 0), new Point(10, 0), new Point(0, 0) })
+                st.markedCornersL.Add(p);
+            new SubDivision().subdivision(st, 3);
+            for (int i = 1; i < st.markedCornersL.Count; i++)
+                Assert.True(((Point)st.markedCornersL[i]).X <= ((Point)st.markedCornersL[i - 1]).X);
+        }
+
+        [Fact]
+        public void ALineShrinksToALengthAndTellsItsPointsWhateverItsSlope()
+        {
+            Line level = new Line();
+            level.addFirstPoint(0, 50);
+            level.addLastPoint(100, 50);
+            Assert.True(Task.Run(() => level.setSize(10)).Wait(5000));
+            Assert.Equal(new Point(45, 50), level.returnFirstPoint());
+            Assert.Equal(new Point(55, 50), level.returnLastPoint());
+
+            Line sloped = new Line(), fromOrigin = new Line(), upright = new Line();
+            sloped.addFirstPoint(1, 0);
+            sloped.addLastPoint(100, 50);
+            fromOrigin.addFirstPoint(0, 0);
+            fromOrigin.addLastPoint(100, 50);
+            upright.addFirstPoint(50, 0);
+            upright.addLastPoint(50, 100);
+            sloped.CreateLine();
+            fromOrigin.CreateLine();
+            upright.CreateLine();
+
+            Assert.True(sloped.isPointOnLine(new Point(50, 25)));
+            Assert.False(sloped.isPointOnLine(new Point(50, 40)));
+            Assert.True(fromOrigin.isPointOnLine(new Point(50, 25)));
+            Assert.True(upright.isPointOnLine(new Point(50, 60)));
+            Assert.False(upright.isPointOnLine(new Point(52, 60)));
         }
 
         // a rectangle drawn from its top left corner, round to its top right, bottom right, bottom
