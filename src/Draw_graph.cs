@@ -271,7 +271,7 @@ namespace symmetry
                     else {
                         // Angles within 10 degrees outside a band edge (bounds excluded) count
                         // toward vrednostA. The rest count toward vrednostB.
-                        if (((angle > 20) && (angle < 30)) || ((angle > 150) && (angle < 160)) || ((angle > 210) && (angle < 220)) ||
+                        if (((angle > 20) && (angle < 30)) || ((angle > 150) && (angle < 160)) || ((angle > 200) && (angle < 210)) ||
                             ((angle > 330) && (angle < 340))) {
                             vrednostA++;
                         }
@@ -465,8 +465,9 @@ namespace symmetry
                 visina = 100000;
                 razmik = 25;
                 // Example: an average of 90 gives height 1800/25 = 72 and width 26 on the first
-                // pass.
-                while (visina > (((r.returnPovprecejKotov() * visinaFakt) - 10))) {
+                // pass. An average of 0.5 or less can't get below its bound, so a height of 0 ends
+                // the loop as well.
+                while (visina > (((r.returnPovprecejKotov() * visinaFakt) - 10)) && visina > 0) {
                     visina = (int)(r.returnPovprecejKotov() * visinaFakt / razmik);
                     razmik++;
                 }
@@ -490,6 +491,7 @@ namespace symmetry
                 }
                 g.DrawString(((int)r.returnPovprecejKotov()).ToString(),printFont, p.Brush, start.X-razmik, start.Y-visina - 20);
             }
+            printFont.Dispose();
             
             if ((vScrollBar1.Location.X - 20) < start.X) {
                 vertica.addLastPoint(start.X + 20, panel2.Location.Y - 30);
@@ -715,6 +717,7 @@ namespace symmetry
             }
             p.Width = 2;
             g.DrawString("Zaporedne stevilke tock", printFont, p.Brush, r.X + 20, r.Y);
+            printFont.Dispose();
 
             if ((vScrollBar1.Location.X - 20) < r.X) {
                 vertica.addLastPoint(r.X + 20, panel2.Location.Y - 30);

@@ -552,9 +552,9 @@ namespace symmetry
 							}
 						}
 					}
-					if(change==1 && this.findPoint((Point)st1.markedCornersL[cornerIndex]) )
+					if(change==1 && returnPointIndexS(st1, (Point)st1.markedCornersL[cornerIndex]) != -1 )
 					{
-						rresult= returnPointIndex((Point)st1.markedCornersL[cornerIndex]);
+						rresult= returnPointIndexS(st1, (Point)st1.markedCornersL[cornerIndex]);
 						// Inserts after the nearest corner if the new point was drawn later,
 						// otherwise before it. This keeps the corner order in drawing order.
 						if(st1.returnTimeOfElement(ii) > st1.returnTimeOfElement(rresult))
@@ -739,16 +739,16 @@ namespace symmetry
 							{
 								s3.markedCornersL.Add(oneSt.returnElement(tempI));
 							}
-							// After the loop tempI is past indexK unless indexK lay exactly on the
+							// The last sample taken is indexK only when indexK lay exactly on the
 							// sampling grid. In that case the end point is not appended again.
-							if(tempI!=indexK)
+							if(tempI-subdivisionDistance!=indexK)
 							{
 								s3.markedCornersL.Add(oneSt.returnElement(indexK));
 								subSampleSize = s3.markedCornersL.Count;
 							}
 							else
 							{
-								subSampleSize = s3.markedCornersL.Count-1;
+								subSampleSize = s3.markedCornersL.Count;
 							}
 							{
 								if(s3.markedCornersL.Count >= subSampleSize)
@@ -1118,7 +1118,7 @@ namespace symmetry
 				{
 					pMousePos = oneSt.returnElement(k);
 					lastPoint = oneSt.returnElement(k+1);
-					if(oneSt.returnRecognitionAll(k+1)>=0 && oneSt.returnRecognitionAll(k+1)<=1)
+					if(oneSt.returnRecognitionAll(k)>=0 && oneSt.returnRecognitionAll(k)<=1)
 					{
 						p.Color = returnColor(oneSt.returnRecognitionAll(k));
 					}

@@ -80,6 +80,8 @@ namespace symmetry
 				{
 					components.Dispose();
 				}
+				if (g != null) g.Dispose();
+				if (p != null) p.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -551,7 +553,7 @@ namespace symmetry
 					double dSpeed, dLinearity, dAngle;
 
 					double maxQuality = 0;
-					int maxIndex = -1;
+					int maxIndex = 0;
 					// Each point's score is the mean of three parts, each meant to lie in 0..1:
 					// linearity divided by the stroke's largest linearity, angle rising to 1 at 90
 					// degrees and falling back to 0 at 180, and 1 minus speed over the top speed.
@@ -582,7 +584,7 @@ namespace symmetry
 						oneSt.addRecognitionAll((dLinearity+dSpeed+dAngle)/3);
 
 						// Strict greater-than keeps the earliest point on ties, and maxIndex stays
-						// -1 when every score is 0 or below.
+						// 0, the first point, when every score is 0 or below.
 						if((dLinearity+dSpeed+dAngle)/3 > maxQuality)
 						{
 							maxQuality = (dLinearity+dSpeed+dAngle)/3;
@@ -727,6 +729,8 @@ namespace symmetry
 			p.Color = System.Drawing.Color.FromName("Black");
 
 			this.allSt.clearLastStroke();
+			this.oneSt = new Stroke1();
+			this.timer1.Stop();
 			this.objectDrawn = 0;
 		}
 

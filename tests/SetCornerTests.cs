@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -118,6 +119,11 @@ namespace symmetry.Tests
             Assert.Equal(0, Strokes().numberOfStrokes());
             Assert.Equal(0, Ui.Get<int>(form, "objectDrawn"));
             Assert.True(Ui.CountPixels(Panel(), Color.Red) > 4 * 30 * 2);
+
+            // the undone points are gone and the same pair waits for the corner again
+            Assert.Equal(0, Ui.Get<Stroke1>(form, "oneSt").numberOfPoints());
+            Ui.Pump(2600);
+            Assert.Equal(0, Ui.Get<int>(form, "indexOfCorner"));
         }
 
         [Fact]
@@ -203,6 +209,42 @@ namespace symmetry.Tests
             Ui.Click(dg, "menuItem6");
             Assert.True(Ui.CountPixels(dg, Color.Yellow) > 400);
             Assert.True(Ui.CountPixels(dg, Color.Green) > 20);
+        }
+
+        [Fact]
+        public void AStrokeTooShortToScoreIsRecordedAndItsGroupIsCharted()
+        {
+            // three points, none with a window inside the stroke, so every score is 0
+            Ui.Draw(form, true, new Point(115, 315), new Point(121, 315));
+
+            Assert.Equal(1, Strokes().numberOfStrokes());
+            Assert.Equal(-1, form.sa.angle);
+
+            Ui.Click(form, "menuItem11");
+            Form dg = Opened(typeof(Draw_graph));
+            Assert.Equal(-1, Ui.Get<Graph>(dg, "graph").returnRect(0).returnPovprecejKotov());
+            Assert.True(Task.Run(() => Ui.Call(Ui.Get<object>(dg, "menuItem5"), "PerformClick")).Wait(5000));
+        }
+
+        [Fact]
+        public void PointsJustOutsideEitherCornerBandMakeTheirGroupInBetween()
+        {
+            // two points just below the upper band's 210 and eighteen far from both bands
+            Stroke1 st = new Stroke1();
+            for (int i = 0; i < 20; i++)
+            {
+                st.addPoint(new Point(i, 0), i);
+                st.addRecognitionAngle(i < 2 ? 205 : 0);
+            }
+            Strokes1 all = new Strokes1();
+            all.addStroke(st);
+            Draw_graph dg = new Draw_graph();
+
+            dg.inicialise(all);
+
+            OneRectangle group = Ui.Get<Graph>(dg, "graph").returnRect(0);
+            Assert.Equal(3, group.returnType());
+            Assert.Equal(3.0 / 19, group.returnRazmerje(), 6);
         }
 
         [Fact]
