@@ -29,8 +29,10 @@ public class SupportClass
         /// Constructor with parameters
         /// </summary>
         /// <param name="collection">The collection with which the collection will be initialized </param>
-        public SetSupport(System.Collections.ICollection collection):base(collection) 
+        public SetSupport(System.Collections.ICollection collection):base(collection.Count) 
         {
+            foreach (object element in collection)
+                Add(element);
         }
 
         /// <summary>
@@ -50,8 +52,8 @@ public class SupportClass
         {
 			// Membership is a linear Equals scan, so each Add costs O(n); a duplicate returns
 			// false and leaves the list unchanged. This Add hides ArrayList.Add rather than
-			// overriding it. Calls through an ArrayList or IList reference, and the ICollection
-			// constructor, therefore skip the duplicate check.
+			// overriding it. Calls through an ArrayList or IList reference therefore skip the
+			// duplicate check.
 			if (Contains(objectToAdd)) return false;
 			
 			base.Add(objectToAdd);
@@ -67,8 +69,8 @@ public class SupportClass
         {
 			// A null collection returns false, and null elements are skipped. The input is first
 			// copied into a new ArrayList, so passing this set itself does not disturb
-			// enumeration. The result comes from the last Add only: adding {a, b} where b is
-			// already present returns false even though a was added.
+			// enumeration. The result is true when any Add changed the set: adding {a, b} where b
+			// is already present returns true, since a was added.
 			bool result=false;
             if (collection!=null)
             {
@@ -76,7 +78,7 @@ public class SupportClass
                 while (tempEnumerator.MoveNext())
                 {
                     if(tempEnumerator.Current!=null)
-                        result=Add(tempEnumerator.Current);
+                        result=Add(tempEnumerator.Current) || result;
                 }
             }
             return result;
@@ -100,9 +102,9 @@ public class SupportClass
 		/// <returns>True if the collection contains the vector collection and false if not</returns>
 		public virtual bool ContainsAll(System.Collections.ICollection collection)
 		{
-			// An empty collection returns false, since the loop never runs. The scan stops at the
+			// An empty collection returns true, since the loop never runs. The scan stops at the
 			// first missing element, and a null collection throws NullReferenceException.
-			bool result=false;
+			bool result=true;
 			System.Collections.IEnumerator tempEnumerator=(System.Collections.IEnumerator)((System.Collections.IEnumerable)collection).GetEnumerator();
 			while(tempEnumerator.MoveNext())
 				if(!(result=Contains(tempEnumerator.Current)))
@@ -235,9 +237,12 @@ public class SupportClass
         /// <returns>An array containing the elements of the vector collection</returns>
         public virtual System.Object[] ToArray(System.Object[] objects)
         {
-            // The given array is filled from index 0 and returned as is. One shorter than Count
-            // throws IndexOutOfRangeException, and entries past Count keep their old values.
+            // The given array is filled from index 0 and returned as is; one shorter than Count is
+            // replaced by a new array of its element type sized to Count. Entries past Count keep
+            // their old values.
             int x=0;
+            if (objects.Length < this.Count)
+                objects = (System.Object[])System.Array.CreateInstance(objects.GetType().GetElementType(), this.Count);
             System.Collections.IEnumerator tempEnumerator=this.GetEnumerator();
             while( tempEnumerator.MoveNext())
                 objects[x++]=tempEnumerator.Current;
@@ -272,9 +277,10 @@ public class SupportClass
         /// <param name="collection">Another ICollection instance to derive the HashSet</param>
         public HashSetSupport(System.Collections.ICollection collection)
         {
-            // AddRange is ArrayList's own method, so duplicates in the input are kept; only later
-            // Add calls check membership. Lookups remain linear scans of the list.
-            AddRange(collection);
+            // Each element goes through Add, so a repeated one is kept once. Lookups remain linear
+            // scans of the list.
+            foreach (object element in collection)
+                Add(element);
         }
 
         /// <summary>
@@ -305,9 +311,9 @@ public class SupportClass
         /// <returns>The HashSet copy</returns>
         public virtual System.Object HashSetClone()
         {
-            // MemberwiseClone is a shallow copy: reference-type fields are shared with the clone,
-            // not duplicated.
-            return this.MemberwiseClone(); 
+            // The clone holds the same elements in a list of its own, so adding to or removing
+            // from one leaves the other as it was.
+            return new HashSetSupport(this); 
         }
     }
 
@@ -387,9 +393,9 @@ public class SupportClass
         /// <returns>True if the elements were removed or false if they were not</returns>
         public virtual bool ContainsAll(System.Collections.ICollection collection)
         {
-            // An empty collection returns false. The argument is copied first, so a null one
+            // An empty collection returns true. The argument is copied first, so a null one
             // throws ArgumentNullException from the ArrayList constructor.
-            bool result = false;
+            bool result = true;
             System.Collections.IEnumerator tempEnumerator=new System.Collections.ArrayList(collection).GetEnumerator();
             while(tempEnumerator.MoveNext())
                 if(!(result=Contains(tempEnumerator.Current)))
@@ -519,9 +525,11 @@ public class SupportClass
         /// <returns>An array containing the elements of the collection</returns>
         public virtual System.Object[] ToArray(System.Object[] objects)
         {
-            // The given array is filled from index 0 and returned; one shorter than Count throws
-            // IndexOutOfRangeException.
+            // The given array is filled from index 0 and returned; one shorter than Count is
+            // replaced by a new array of its element type sized to Count.
             int x=0;
+            if (objects.Length < this.Count)
+                objects = (System.Object[])System.Array.CreateInstance(objects.GetType().GetElementType(), this.Count);
             System.Collections.IEnumerator tempEnumerator=base.GetEnumerator();
             while( tempEnumerator.MoveNext())
                 objects[x++]=tempEnumerator.Current;
@@ -558,14 +566,13 @@ public class SupportClass
         /// <returns>True if both arrays are equal, false otherwise.</returns>
         public static bool IsArrayEqual(System.Array array1, System.Array array2)
         {
-            // Both arrays must be non-null, and a null element in array1 throws
-            // NullReferenceException. Elements are compared with Equals on boxed values, so a
-            // boxed int 1 and a boxed long 1 count as different. GetValue with one index throws
-            // for multidimensional arrays.
+            // Both arrays must be non-null; null elements equal only null. Elements are compared
+            // with Equals on boxed values, so a boxed int 1 and a boxed long 1 count as different.
+            // GetValue with one index throws for multidimensional arrays.
             if (array1.Length != array2.Length) return false;
             for (int i=0; i<array1.Length; i++)
             {
-                if (!array1.GetValue(i).Equals(array2.GetValue(i)))
+                if (!Object.Equals(array1.GetValue(i), array2.GetValue(i)))
                     return false;
             }
             return true;
@@ -580,16 +587,17 @@ public class SupportClass
         /// <param name="val">The value to be inserted in the array.</param>
         public static void FillArray(System.Array array, int fromindex, int toindex, System.Object val)
         {
-            // val is converted to the element type when the types differ, e.g. an int 5 into a
-            // double[] becomes 5.0. This runs before the range checks, so a null val or a failed
-            // conversion throws first.
+            // val is converted to the element type when it is not already one, e.g. an int 5 into
+            // a double[] becomes 5.0, while any object goes into an object[] as it is and a null
+            // into an array of references stays null. This runs before the range checks, so a
+            // failed conversion throws first.
             Object newval = val;
             Type elemType = array.GetType().GetElementType();
-            if (elemType != val.GetType())
+            if (!elemType.IsInstanceOfType(val))
                 newval = Convert.ChangeType(val, elemType);
 
-            // An empty array throws even when the requested range is empty.
-            if (array.Length == 0) 
+            // A null array throws; an empty one with an empty range is left as it is.
+            if (array == null) 
                 throw new NullReferenceException();
             if (fromindex > toindex)
                 throw new ArgumentException();
