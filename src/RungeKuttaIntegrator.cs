@@ -111,8 +111,9 @@ namespace symmetry
                 l[2][0] = dt * item.force[0];
                 l[2][1] = dt * item.force[1];
 
-                item.location[0] = item.plocation[0] + 1.0f / 2 * k[2][0];
-                item.location[1] = item.plocation[1] + 1.0f / 2 * k[2][1];
+                // The last stage's forces are taken at the full step.
+                item.location[0] = item.plocation[0] + k[2][0];
+                item.location[1] = item.plocation[1] + k[2][1];
             }
 
             sim.accumulate();

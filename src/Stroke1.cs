@@ -342,6 +342,7 @@ namespace symmetry
 			lock(this) {  // thread safe stuff
 				int index = (int)indeksi[0];   // v indeksih je mnogo odvečnih (in med 1 in maxparam) vkjučenih indeksov, nam pa dejansko odgovarja le prvi indeks - v kolikor je predlog sprejet
 				IEnumerator enumerator = indeksi.GetEnumerator();
+				ForceItem item = (ForceItem)pointForce[index];
 
 				((ForceItem)pointForce[index]).location[0] = p.X;
 				((ForceItem)pointForce[index]).location[1] = p.Y;
@@ -351,9 +352,10 @@ namespace symmetry
 				while (enumerator.MoveNext()) {
 					removeForceItem((int)enumerator.Current);
 					// Removing at Current and inserting at the same Current keeps the list length
-					// unchanged.
-					pointForce.Insert((int)enumerator.Current, pointForce[index]);
-					forceSim.addItem((ForceItem)pointForce[index]);
+					// unchanged. The item was taken before the removal, which shifts the list when
+					// Current is below index.
+					pointForce.Insert((int)enumerator.Current, item);
+					forceSim.addItem(item);
 				}
 			}
 		}
@@ -381,15 +383,15 @@ namespace symmetry
 
 				forceSim.runSimulator(timestep);    // current straining force of points
 
-				// Assumes pointForce has at least as many items as oneStroke; with a single point
-				// the first-point branch reads index 1 and throws.
+				// Assumes pointForce has at least as many items as oneStroke. A single point has no
+				// neighbour, so no branch below draws for it.
 				for (int i = 0; i < oneStroke.Count; i++) {
 					Point g_i = new Point((int)((ForceItem)pointForce[i]).location[0], (int)((ForceItem)pointForce[i]).location[1]);
 					if (rec.pointDistance(g_i, (Point)oneStroke[i]) > 10) {     // spreminjamo tocko, samo če je resnično ustrezna sprememba 
 						
 						// risuj objekt, ce ze obstaja vec kot ena tocka
 
-						if (i==0) {   // PRVA TOCKA
+						if (i==0 && oneStroke.Count > 1) {   // PRVA TOCKA
 							g.DrawEllipse(p, ((Point)oneStroke[i]).X - da/2, ((Point)oneStroke[i]).Y - da/2, da, da);
 							g.DrawEllipse(p, ((Point)oneStroke[i+1]).X - da/2, ((Point)oneStroke[i+1]).Y - da/2, da, da);
 							g.DrawLine(p, (Point)oneStroke[i], (Point)oneStroke[i+1]);
@@ -402,7 +404,7 @@ namespace symmetry
 							g.DrawLine(p, (Point)oneStroke[i], (Point)oneStroke[i+1]);
 							g.DrawLine(p, (Point)oneStroke[i-1], (Point)oneStroke[i]);
 						}
-						else if (i==(oneStroke.Count-1))     // ZADNJA TOCKA
+						else if (i>0 && i==(oneStroke.Count-1))     // ZADNJA TOCKA
 						{
 							g.DrawEllipse(p, ((Point)oneStroke[i-1]).X - da/2, ((Point)oneStroke[i-1]).Y - da/2, da, da);
 							g.DrawEllipse(p, ((Point)oneStroke[i]).X - da/2, ((Point)oneStroke[i]).Y - da/2, da, da);
@@ -414,6 +416,7 @@ namespace symmetry
 						changePoint(g_i, i);
 					}					
 				}
+				p.Dispose();
 			}
 		}
 		

@@ -65,6 +65,55 @@ namespace symmetry.Tests
             Assert.Equal(before, st.returnElement(0));
         }
 
+        // notes where the simulator asks for the forces on an item
+        class PlaceRecorder : Force
+        {
+            public ArrayList x = new ArrayList();
+            public bool ItemForce { get { return true; } }
+            public bool isSpringForce() { return false; }
+            public void getForce(ForceItem item) { x.Add(item.location[0]); }
+            public void getForce(Spring spring) { }
+        }
+
+        [Fact]
+        public void AOnePointStrokeMovesAWholeRungeKuttaStep()
+        {
+            Stroke1 st = new Stroke1();
+            st.addPoint(new Point(0, 0), 0);
+            ForceItem item = Item(0, 0);
+            item.velocity[0] = 2;
+            st.addForceItem(item);
+            PlaceRecorder recorder = new PlaceRecorder();
+            st.addForce(recorder);
+            st.addSpeedlimit(100);
+
+            using (Bitmap bmp = new Bitmap(100, 100))
+            using (Graphics g = Graphics.FromImage(bmp))
+                st.runForceSimulator(10, 2, g);
+
+            // forces at the start, twice at the half step and at the full step
+            Assert.Equal(new object[] { 0f, 10f, 10f, 20f }, recorder.x.ToArray());
+            Assert.Equal(new Point(20, 0), st.returnElement(0));
+        }
+
+        [Fact]
+        public void PointsJoinedToAnEarlierPointShareItsItem()
+        {
+            Stroke1 st = new Stroke1();
+            ForceItem a = Item(0, 0), b = Item(10, 0), c = Item(20, 0);
+            st.addForceItem(a);
+            st.addForceItem(b);
+            st.addForceItem(c);
+
+            st.changePointsForces(new Point(5, 5), new ArrayList { 1, 0 });
+
+            Assert.Same(b, st.returnForceItem(0));
+            Assert.Same(b, st.returnForceItem(1));
+            Assert.Same(c, st.returnForceItem(2));
+            Assert.Equal(5, b.location[1]);
+            Assert.Equal(new object[] { b, c }, Items(st.returnForceSimulator()).ToArray());
+        }
+
         [Fact]
         public void CircularWallPushesAnItemInsideTowardTheCentre()
         {
