@@ -82,18 +82,10 @@ namespace symmetry
 			while ((int)Math.Sqrt(Math.Pow((double)(p2.X-p1.X),2) + Math.Pow((double)(p1.Y-p2.Y),2))>length) {
 				int smerX = Math.Sign(p1.X-p2.X);
 				int smerY = Math.Sign(p1.Y-p2.Y);
-				if (p2.X>p1.X) {
-					p1.X = p1.X +1;
-					p1.Y = p1.Y -smerY;
-					p2.X = p2.X -1;
-					p2.Y = p2.Y +smerY;
-				}
-				else {
-					p1.X = p1.X -smerX;
-					p1.Y = p1.Y -smerY;
-					p2.X = p2.X +smerX;
-					p2.Y = p2.Y +smerY;
-				}
+				p1.X = p1.X -smerX;
+				p1.Y = p1.Y -smerY;
+				p2.X = p2.X +smerX;
+				p2.Y = p2.Y +smerY;
 			}
 		}
 		/// <summary>

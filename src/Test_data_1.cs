@@ -744,12 +744,8 @@ namespace symmetry
 							if(tempI-subdivisionDistance!=indexK)
 							{
 								s3.markedCornersL.Add(oneSt.returnElement(indexK));
-								subSampleSize = s3.markedCornersL.Count;
 							}
-							else
-							{
-								subSampleSize = s3.markedCornersL.Count;
-							}
+							subSampleSize = s3.markedCornersL.Count;
 							{
 								if(s3.markedCornersL.Count >= subSampleSize)
 								{
