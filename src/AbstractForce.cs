@@ -3,21 +3,21 @@ using System;
 namespace symmetry {
 
 /// <summary>
-/// Base for forces whose tunable values are stored in params_Renamed, with names supplied by
+/// Base for forces whose tunable values are stored in parameters, with names supplied by
 /// ParameterNames. Both getForce overloads throw NotSupportedException here, so a subclass must
 /// override whichever one matches what ItemForce or isSpringForce reports.
 /// </summary>
 public abstract class AbstractForce: Force {
     
-    protected internal float[] params_Renamed = null;
+    protected internal float[] parameters = null;
     
     protected internal abstract System.String[] ParameterNames {get; }
     
     public virtual int ParameterCount {
         get {
             // With no parameter array assigned, the count is zero.
-            if (params_Renamed != null)
-                return params_Renamed.Length;
+            if (parameters != null)
+                return parameters.Length;
             else
                 return 0;
         }
@@ -36,12 +36,12 @@ public abstract class AbstractForce: Force {
     
     public virtual float getParameter(int i)
     {
-        // Bounds come from params_Renamed, not from ParameterNames. A null array makes every index
+        // Bounds come from parameters, not from ParameterNames. A null array makes every index
         // invalid.
-        if (i < 0 || params_Renamed == null || i >= params_Renamed.Length)
+        if (i < 0 || parameters == null || i >= parameters.Length)
             throw new System.IndexOutOfRangeException();
         
-        return params_Renamed[i];
+        return parameters[i];
     }
     
     public virtual System.String getParameterName(int i)
@@ -55,10 +55,10 @@ public abstract class AbstractForce: Force {
     
     public virtual void  setParameter(int i, float val)
     {
-        if (i < 0 || params_Renamed == null || i >= params_Renamed.Length)
+        if (i < 0 || parameters == null || i >= parameters.Length)
             throw new System.IndexOutOfRangeException();
         
-        params_Renamed[i] = val;
+        parameters[i] = val;
     }
     
     public virtual bool isSpringForce()

@@ -30,7 +30,7 @@ namespace symmetry
         {
             // There is one parameter, at index GRAVITATIONAL_CONST, and the array order must match
             // pnames.
-            params_Renamed = new float[]{gravConst};
+            parameters = new float[]{gravConst};
             this.x = x;
             this.y = y;
             this.r = r;
@@ -51,7 +51,7 @@ namespace symmetry
             // The sign flips at the wall: -1 while the item is inside (radiusdiff > 0), +1
             // outside, and the magnitude grows as the item nears the circle. Example: constant
             // -0.1, mass 1, 2 units inside gives m = 0.1 / 4 = 0.025.
-            float m = (radiusdiff > 0 ? - 1 : 1) * params_Renamed[0] * item.mass / (radiusdiff * radiusdiff);
+            float m = (radiusdiff > 0 ? - 1 : 1) * parameters[GRAVITATIONAL_CONST] * item.mass / (radiusdiff * radiusdiff);
 
             // At the exact centre the direction is undefined, so a random one with components
             // within ±0.01 replaces it, avoiding division by zero.

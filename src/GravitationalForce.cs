@@ -44,7 +44,7 @@ namespace symmetry
         public GravitationalForce(float forceConstant, float direction)
         {
             // Values are stored in index order: constant at 0, direction at 1.
-            params_Renamed = new float[]{forceConstant, direction};
+            parameters = new float[]{forceConstant, direction};
         }
 
         /// <summary>
@@ -76,10 +76,10 @@ namespace symmetry
         {
             // The direction in degrees becomes radians with its sign turned, since y grows down
             // the screen: the default -90 pulls down (+y) and 90 pulls up.
-            float theta = (float) (- params_Renamed[DIRECTION] * System.Math.PI / 180);
+            float theta = (float) (- parameters[DIRECTION] * System.Math.PI / 180);
             // Scaling by mass cancels the divide by mass in the integrators, so every item gets
             // the same acceleration.
-            float v = params_Renamed[GRAVITATIONAL_CONST] * item.mass;
+            float v = parameters[GRAVITATIONAL_CONST] * item.mass;
             // Adds to the accumulated force instead of overwriting it, keeping forces applied
             // earlier in the same pass.
             item.force[0] = (float) (item.force[0] + System.Math.Cos(theta) * v);
