@@ -36,7 +36,7 @@ namespace symmetry
 		}
 
 		// oddaljenost tocke i od premice skozi tocki i-n in i+n, v pikslih
-		public void addRecog2000(Stroke1 st, int n) {
+		public void getLinearity(Stroke1 st, int n) {
 			Line l = new Line();
 			for (int i=0; i<st.numberOfPoints(); i++) {
 				if (i-n >= 0 && i+n < st.numberOfPoints() && st.returnElement(i-n) != st.returnElement(i+n)) {

@@ -504,7 +504,7 @@ namespace symmetry
 					oneSt.clearPointRecognitionSpeed();
 					r.getSpeed(oneSt, 3);
 					r.getAngle(oneSt, 2);
-					r.addRecog2000(oneSt, 15);
+					r.getLinearity(oneSt, 15);
 					this.calcR(oneSt);
 					this.chooseC(pt, this.oneSt.returnElement(this.oneSt.numberOfPoints() - 2));
 				}
@@ -538,7 +538,7 @@ namespace symmetry
 					oneSt.clearPointRecognitionSpeed();
 					r.getSpeed(oneSt, 3);// Get speed information
 					r.getAngle(oneSt, 2);//Get angles
-					r.addRecog2000(oneSt, 15);// Recognise the linearity
+					r.getLinearity(oneSt, 15);// Recognise the linearity
 					// Both maxima start at 0, so if every value is 0 or missing, the divisions
 					// below give NaN or infinity and the score falls outside 0..1.
 					double dMax = 0, speedMax = 0;

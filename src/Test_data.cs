@@ -599,7 +599,7 @@ namespace symmetry
 				oneSt.clearPointRecognitionSpeed();
 				r.getSpeed(oneSt, 3);
 				r.getAngle(oneSt, 2);
-				r.addRecog2000(oneSt, 15);
+				r.getLinearity(oneSt, 15);
 				calcR(oneSt);
 				markSquareA(2);
 			}
@@ -660,7 +660,7 @@ namespace symmetry
 				r.getSpeed(oneSt, 3);
 				r.getAngle(oneSt,2);
 	
-				r.addRecog2000(oneSt, 15);
+				r.getLinearity(oneSt, 15);
 
 				// Only the start and end corners were found, so the whole stroke is tested as one
 				// curve.

@@ -23,7 +23,7 @@ namespace symmetry.Tests
             }
             r.getSpeed(st, 3);
             r.getAngle(st, 2);
-            r.addRecog2000(st, 15);
+            r.getLinearity(st, 15);
             return st;
         }
 
@@ -75,7 +75,7 @@ namespace symmetry.Tests
             for (int i = 0; i < 31; i++)
                 still.addPoint(new Point(7, 7), i);
             r.getAngle(still, 2);
-            r.addRecog2000(still, 15);
+            r.getLinearity(still, 15);
             Assert.Equal(-1, still.returnRecognitionAngle(15));
             Assert.Equal(-2, still.returnRecognition(15));
         }
