@@ -32,8 +32,8 @@ namespace symmetry
         private int LastScroll_V = 0;
         private int LastScroll_H = 0;
 
-        private Line horizon = new Line();
-        private Line vertica = new Line();
+        private Line yAxis = new Line();
+        private Line xAxis = new Line();
         /// <summary>
         /// Set once the axis end points are computed. Until then Draw_graph_Resize does nothing,
         /// because g only exists after the first draw.
@@ -370,8 +370,8 @@ namespace symmetry
             g.Clear(Color.White); 
             drawLines();
            
-            start.X = horizon.returnFirstPoint().X;
-            start.Y = vertica.returnFirstPoint().Y;
+            start.X = yAxis.returnFirstPoint().X;
+            start.Y = xAxis.returnFirstPoint().Y;
             start.X += 10;
 
             for (j = 0; j < graph.numberOfElements(); j++) {
@@ -428,7 +428,7 @@ namespace symmetry
             // When bars come within 20 px of the vertical scrollbar, the x axis is extended past
             // the last bar. The new end is kept for later draws.
             if ((vScrollBar1.Location.X-20)<start.X) {
-                vertica.addLastPoint(start.X+20,panel2.Location.Y - 20);
+                xAxis.addLastPoint(start.X+20,panel2.Location.Y - 20);
             }
         }
         /// <summary>
@@ -455,8 +455,8 @@ namespace symmetry
             g.Clear(Color.White); 
             drawLines();
            
-            start.X = horizon.returnFirstPoint().X;
-            start.Y = vertica.returnFirstPoint().Y;
+            start.X = yAxis.returnFirstPoint().X;
+            start.Y = xAxis.returnFirstPoint().Y;
             start.X += 10;
 
             for (j = 0; j < graph.numberOfElements(); j++) {
@@ -494,7 +494,7 @@ namespace symmetry
             printFont.Dispose();
             
             if ((vScrollBar1.Location.X - 20) < start.X) {
-                vertica.addLastPoint(start.X + 20, panel2.Location.Y - 30);
+                xAxis.addLastPoint(start.X + 20, panel2.Location.Y - 30);
             }
         }
 
@@ -507,27 +507,27 @@ namespace symmetry
             p.Width = 3;
             p.Color = Color.Black;
             p.Alignment = PenAlignment.Center;
-            // horizon gets its arrow at its first point, vertica at its last.
+            // yAxis gets its arrow at its first point, xAxis at its last.
             p.StartCap = LineCap.ArrowAnchor;
             if (!cordinatesRead) {
-                horizon.addFirstPoint(panel1.Location.X + 20, panel1.Location.Y + 10);
-                horizon.addLastPoint(panel1.Location.X + 20, panel2.Location.Y - 10);
-                vertica.addFirstPoint(panel1.Location.X, panel2.Location.Y - 30);
-                vertica.addLastPoint(vScrollBar1.Location.X - 20, panel2.Location.Y - 30);
+                yAxis.addFirstPoint(panel1.Location.X + 20, panel1.Location.Y + 10);
+                yAxis.addLastPoint(panel1.Location.X + 20, panel2.Location.Y - 10);
+                xAxis.addFirstPoint(panel1.Location.X, panel2.Location.Y - 30);
+                xAxis.addLastPoint(vScrollBar1.Location.X - 20, panel2.Location.Y - 30);
                 cordinatesRead = true;
             }
             Point r;
             Point r1;
             
-            r = horizon.returnFirstPoint();
-            r1 = horizon.returnLastPoint();
+            r = yAxis.returnFirstPoint();
+            r1 = yAxis.returnLastPoint();
             
             g.DrawLine(p, r, r1);
 
             p.StartCap = LineCap.Round;
             p.EndCap = LineCap.ArrowAnchor;
-            r = vertica.returnFirstPoint();
-            r1 = vertica.returnLastPoint();
+            r = xAxis.returnFirstPoint();
+            r1 = xAxis.returnLastPoint();
            
             g.DrawLine(p, r, r1);
             p.EndCap = LineCap.Round;
@@ -566,7 +566,7 @@ namespace symmetry
                 r = new Rectangle(x, y + visina - (int)(visina*razmerje), sirina, (int)(visina * razmerje));
                 g.FillRectangle(p.Brush, r);
                 r.Y = r.Y - visina + (int)(visina * razmerje);
-                r.Height = r.Height + (int)(visina * ((double)1 - razmerje));
+                r.Height = r.Height + (int)(visina * (1 - razmerje));
                 p.Color = Color.Black;
                 g.DrawRectangle(p, r);
             }
@@ -575,7 +575,7 @@ namespace symmetry
         private void drawClasificationLine(int x) {
             p.Color = Color.Blue;
             p.Width = 2;
-            g.DrawLine(p, x, vertica.returnFirstPoint().Y, x, horizon.returnFirstPoint().Y);
+            g.DrawLine(p, x, xAxis.returnFirstPoint().Y, x, yAxis.returnFirstPoint().Y);
         }
 
         /// <summary>
@@ -605,10 +605,10 @@ namespace symmetry
         private void Draw_graph_Resize(object sender, System.EventArgs e) {
             if (cordinatesRead) {
                 g.Clear(Color.White);
-                horizon.addFirstPoint(panel1.Location.X + 20, panel1.Location.Y + 10);
-                horizon.addLastPoint(panel1.Location.X + 20, panel2.Location.Y - 10);
-                vertica.addFirstPoint(panel1.Location.X, panel2.Location.Y - 30);
-                vertica.addLastPoint(vScrollBar1.Location.X - 20, panel2.Location.Y - 30);
+                yAxis.addFirstPoint(panel1.Location.X + 20, panel1.Location.Y + 10);
+                yAxis.addLastPoint(panel1.Location.X + 20, panel2.Location.Y - 10);
+                xAxis.addFirstPoint(panel1.Location.X, panel2.Location.Y - 30);
+                xAxis.addLastPoint(vScrollBar1.Location.X - 20, panel2.Location.Y - 30);
                 cordinatesRead = true;
                 if (menuItem5.Checked)
                     narisiObjekte1();
@@ -652,7 +652,7 @@ namespace symmetry
             // Finds the largest step of 0.1 at which 360 degrees still fits above the x axis.
             // Example: with the axis at y 306 the loop stops at 0.9, since 306 - 324 - 6 < 0,
             // which leaves about 0.8, and 360*0.8 + 6 = 294.
-            while (0 < (vertica.returnFirstPoint().Y - fakt1 * 360 - fakt)) {
+            while (0 < (xAxis.returnFirstPoint().Y - fakt1 * 360 - fakt)) {
                 fakt1 = fakt1 + 0.1;
             }
             fakt1 = fakt1 - 0.1;
@@ -672,8 +672,8 @@ namespace symmetry
             g.Clear(Color.White);
             drawLines();
 
-            r.X = horizon.returnFirstPoint().X;
-            r.Y = vertica.returnFirstPoint().Y;
+            r.X = yAxis.returnFirstPoint().X;
+            r.Y = xAxis.returnFirstPoint().Y;
             
             g.DrawString("Kot(v stopinjah)",printFont, p.Brush, 0, 0);
 
@@ -688,7 +688,7 @@ namespace symmetry
                     p.Color = Color.Yellow;
                     p.Width = 2;
                     g.DrawLine(p, r.X + 3, (int)(r.Y - 10 * i * fakt1 - fakt),
-                        vertica.returnLastPoint().X, (int)(r.Y - 10 * i * fakt1 - fakt));
+                        xAxis.returnLastPoint().X, (int)(r.Y - 10 * i * fakt1 - fakt));
                     p.Color = Color.Black;
                     p.Width = 2;
                 }
@@ -696,7 +696,7 @@ namespace symmetry
                     p.Color = Color.Yellow;
                     p.Width = 2;
                     g.DrawLine(p, r.X + 3, (int)(r.Y - 10 * i * fakt1 - fakt),
-                        vertica.returnLastPoint().X, (int)(r.Y - 10 * i * fakt1 - fakt));
+                        xAxis.returnLastPoint().X, (int)(r.Y - 10 * i * fakt1 - fakt));
                     p.Color = Color.Black;
                     p.Width = 2;
                 }
@@ -720,7 +720,7 @@ namespace symmetry
             printFont.Dispose();
 
             if ((vScrollBar1.Location.X - 20) < r.X) {
-                vertica.addLastPoint(r.X + 20, panel2.Location.Y - 30);
+                xAxis.addLastPoint(r.X + 20, panel2.Location.Y - 30);
             }
         }
 
@@ -728,7 +728,7 @@ namespace symmetry
         /// Maps 0..360 linearly onto -1..1, so 180 gives 0.
         /// </summary>
         private double angleToColor(double angle) {
-            return ((double)(angle/360)*2 - 1);
+            return (angle/360*2 - 1);
         }
 
         /// <summary>
