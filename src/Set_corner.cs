@@ -178,7 +178,7 @@ namespace symmetry
 			// 
 			this.menuItem4.Index = 4;
 			this.menuItem4.Text = "Exit";
-			this.menuItem4.Click += new System.EventHandler(this.menuItem4_Click_1);
+			this.menuItem4.Click += new System.EventHandler(this.menuItem4_Click);
 			// 
 			// menuItem3
 			// 
@@ -200,7 +200,7 @@ namespace symmetry
 			// 
 			this.menuItem5.Index = 1;
 			this.menuItem5.Text = "Undo";
-			this.menuItem5.Click += new System.EventHandler(this.menuItem4_Click);
+			this.menuItem5.Click += new System.EventHandler(this.menuItem5_Click);
 			// 
 			// menuItem10
 			// 
@@ -522,16 +522,14 @@ namespace symmetry
 					this.oneSt.addColor(this.p.Color);
 					this.allSt.addStroke(this.oneSt);// All strokes
 
-					Color colorD;
 					Point ptT;
-					Point p2;
 
 					// whereIsCorner is called before the speed, angle and linearity passes, so the
 					// point it picks does not depend on the scores.
 					ptT = this.whereIsCorner();// est the point in stroke which belongs to the corner
 					this.oneSt.setPoint(ptT);
 					// Old recognition lists are cleared before the recognizer passes append to
-					// them; otherwise index jgh would read values from an earlier run.
+					// them; otherwise index i would read values from an earlier run.
 					oneSt.clearPointRecognitionAll();
 					oneSt.clearPointRecognition();
 					oneSt.clearPointRecognitionAngle();
@@ -542,12 +540,12 @@ namespace symmetry
 					// Both maxima start at 0, so if every value is 0 or missing, the divisions
 					// below give NaN or infinity and the score falls outside 0..1.
 					double dMax = 0, speedMax = 0;
-					for(int jgh = 0; jgh < oneSt.numberOfPoints(); jgh++)
+					for(int i = 0; i < oneSt.numberOfPoints(); i++)
 					{
-						if(oneSt.returnRecognitionSpeed(jgh) > speedMax)
-							speedMax = oneSt.returnRecognitionSpeed(jgh);
-						if(oneSt.returnRecognition(jgh) > dMax)
-							dMax = oneSt.returnRecognition(jgh);
+						if(oneSt.returnRecognitionSpeed(i) > speedMax)
+							speedMax = oneSt.returnRecognitionSpeed(i);
+						if(oneSt.returnRecognition(i) > dMax)
+							dMax = oneSt.returnRecognition(i);
 					}
 
 					double dSpeed, dLinearity, dAngle;
@@ -559,25 +557,25 @@ namespace symmetry
 					// degrees and falling back to 0 at 180, and 1 minus speed over the top speed.
 					// Example: linearity 5 of max 10, angle 45, speed 2 of max 8 gives (0.5 + 0.5
 					// + 0.75) / 3 = 0.583.
-					for(int jgh = 0; jgh < oneSt.numberOfPoints(); jgh++)
+					for(int i = 0; i < oneSt.numberOfPoints(); i++)
 					{
 						// -2 for linearity and -1 for angle or speed mark a point with no value;
 						// that part then counts as 0 instead of being divided.
-						if(oneSt.returnRecognition(jgh) != -2)
-							dLinearity = oneSt.returnRecognition(jgh)/dMax;
+						if(oneSt.returnRecognition(i) != -2)
+							dLinearity = oneSt.returnRecognition(i)/dMax;
 						else
 							dLinearity = 0;
-						if(oneSt.returnRecognitionAngle(jgh) != -1)
+						if(oneSt.returnRecognitionAngle(i) != -1)
 						{
-							if(oneSt.returnRecognitionAngle(jgh) <= 90)
-								dAngle = oneSt.returnRecognitionAngle(jgh)/90;
+							if(oneSt.returnRecognitionAngle(i) <= 90)
+								dAngle = oneSt.returnRecognitionAngle(i)/90;
 							else
-								dAngle = 1 - ((oneSt.returnRecognitionAngle(jgh)-90)/90);
+								dAngle = 1 - ((oneSt.returnRecognitionAngle(i)-90)/90);
 						}
 						else
 							dAngle = 0;
-						if(oneSt.returnRecognitionSpeed(jgh) != -1)
-							dSpeed = 1 - oneSt.returnRecognitionSpeed(jgh)/speedMax;
+						if(oneSt.returnRecognitionSpeed(i) != -1)
+							dSpeed = 1 - oneSt.returnRecognitionSpeed(i)/speedMax;
 						else
 							dSpeed = 0;
 
@@ -588,7 +586,7 @@ namespace symmetry
 						if((dLinearity+dSpeed+dAngle)/3 > maxQuality)
 						{
 							maxQuality = (dLinearity+dSpeed+dAngle)/3;
-							maxIndex = jgh;
+							maxIndex = i;
 						}
 					}
 
@@ -603,16 +601,14 @@ namespace symmetry
 						{
 							if(oneSt.returnRecognitionAll(i) >= 0 && oneSt.returnRecognitionAll(i)<=1)
 							{
-								colorD = returnColor(oneSt.returnRecognitionAll(i));
-								p.Color = colorD;
+								p.Color = returnColor(oneSt.returnRecognitionAll(i));
 							}
 							else
 							{
 								p.Color = Color.White;
 								Console.WriteLine("Vrednost tocke {0} ni na intervalu (0,1)!!!", oneSt.returnRecognitionAll(i));
 							}
-							p2 = oneSt.returnElement(i);
-							this.g.DrawLine(p, ptT, p2);
+							this.g.DrawLine(p, ptT, oneSt.returnElement(i));
 							
 							ptT = oneSt.returnElement(i);
 						}
@@ -667,7 +663,7 @@ namespace symmetry
 			// The file is opened for appending, so saving again to the same file adds another copy
 			// of every stroke. Each line holds x; y; angle; linearity; speed; time; score, and $
 			// ends each stroke.
-			StreamWriter grem = new StreamWriter(this.saveFileDialog1.FileName, true);
+			StreamWriter writer = new StreamWriter(this.saveFileDialog1.FileName, true);
 
 			if(this.allSt.numberOfStrokes() > 0)
 			{
@@ -678,17 +674,17 @@ namespace symmetry
 					for(i = 0; i < pom.numberOfPoints(); i++)
 					{
 						pTt = pom.returnElement(i);
-						grem.Write(pTt.X.ToString()+"; "+pTt.Y.ToString()+"; ");
-						grem.Write(	"{0:#.00}; {1:#.00}; {2:#.00}; ",pom.returnRecognitionAngle(i),pom.returnRecognition(i),pom.returnRecognitionSpeed(i));
-						grem.Write("{0:#.00}; {1:#.00}",pom.returnTimeOfElement(i), pom.returnRecognitionAll(i));
+						writer.Write(pTt.X.ToString()+"; "+pTt.Y.ToString()+"; ");
+						writer.Write(	"{0:#.00}; {1:#.00}; {2:#.00}; ",pom.returnRecognitionAngle(i),pom.returnRecognition(i),pom.returnRecognitionSpeed(i));
+						writer.Write("{0:#.00}; {1:#.00}",pom.returnTimeOfElement(i), pom.returnRecognitionAll(i));
 						
-						grem.WriteLine("");
+						writer.WriteLine("");
 					}// end for
-					grem.WriteLine("$");
+					writer.WriteLine("$");
 				}// end for
 			}// end if
 			
-			grem.Close();
+			writer.Close();
 			// The dialog is disposed after the first save.
 			this.saveFileDialog1.Dispose();
 		}// end Save_As_Dialog()
@@ -701,7 +697,7 @@ namespace symmetry
 		
 
 		// Undo
-		private void menuItem4_Click(object sender, System.EventArgs e)
+		private void menuItem5_Click(object sender, System.EventArgs e)
 		{
 			Line l = new Line();
 
@@ -842,10 +838,9 @@ namespace symmetry
 			this.objectDrawn = 0;
 		}
 
-		private void menuItem4_Click_1(object sender, System.EventArgs e)
+		private void menuItem4_Click(object sender, System.EventArgs e)
 		{
-			Form temp = Form.ActiveForm;
-			temp.Close();
+			Form.ActiveForm.Close();
 		}
 
 		/// <summary>
@@ -870,9 +865,9 @@ namespace symmetry
 			// This redraws the diagonal in black, ending 50 px either side of the point (p1.X,
 			// p2.Y).
 			if(p1.X< p2.X)
-				this.g.DrawLine(p, (int)p1.X-50,(int) p2.Y+50, (int)p1.X+50, (int)p2.Y-50);
+				this.g.DrawLine(p, p1.X-50, p2.Y+50, p1.X+50, p2.Y-50);
 			else
-				this.g.DrawLine(p, (int)p1.X-50,(int) p2.Y-50, (int)p1.X+50, (int)p2.Y+50);
+				this.g.DrawLine(p, p1.X-50, p2.Y-50, p1.X+50, p2.Y+50);
 			l.addFirstPoint(p1.X+15,p1.Y+15);
 			l.addLastPoint(p2.X+15,p2.Y+15);
 			distancM = 0;
@@ -980,33 +975,33 @@ namespace symmetry
 			double dMax = 0, speedMax = 0;
 			oneSt.clearPointRecognitionAll();
 			
-			for(int jgh = 0; jgh < oneSt.numberOfPoints(); jgh++)
+			for(int i = 0; i < oneSt.numberOfPoints(); i++)
 			{
-				if(oneSt.returnRecognitionSpeed(jgh) > speedMax)
-					speedMax = oneSt.returnRecognitionSpeed(jgh);
-				if(oneSt.returnRecognition(jgh) > dMax)
-					dMax = oneSt.returnRecognition(jgh);
+				if(oneSt.returnRecognitionSpeed(i) > speedMax)
+					speedMax = oneSt.returnRecognitionSpeed(i);
+				if(oneSt.returnRecognition(i) > dMax)
+					dMax = oneSt.returnRecognition(i);
 			}
 
 			double dSpeed, dLinearity, dAngle;
 
-			for(int jgh = 0; jgh < oneSt.numberOfPoints(); jgh++)
+			for(int i = 0; i < oneSt.numberOfPoints(); i++)
 			{
-				if(oneSt.returnRecognition(jgh) != -2)
-					dLinearity = oneSt.returnRecognition(jgh)/dMax;
+				if(oneSt.returnRecognition(i) != -2)
+					dLinearity = oneSt.returnRecognition(i)/dMax;
 				else
 					dLinearity = 0;
-				if(oneSt.returnRecognitionAngle(jgh) != -1)
+				if(oneSt.returnRecognitionAngle(i) != -1)
 				{
-					if(oneSt.returnRecognitionAngle(jgh) <= 90)
-						dAngle = oneSt.returnRecognitionAngle(jgh)/90;
+					if(oneSt.returnRecognitionAngle(i) <= 90)
+						dAngle = oneSt.returnRecognitionAngle(i)/90;
 					else
-						dAngle = 1 - ((oneSt.returnRecognitionAngle(jgh)-90)/90);
+						dAngle = 1 - ((oneSt.returnRecognitionAngle(i)-90)/90);
 				}
 				else
 					dAngle = 0;
-				if(oneSt.returnRecognitionSpeed(jgh) != -1)
-					dSpeed = 1 - oneSt.returnRecognitionSpeed(jgh)/speedMax;
+				if(oneSt.returnRecognitionSpeed(i) != -1)
+					dSpeed = 1 - oneSt.returnRecognitionSpeed(i)/speedMax;
 				else
 					dSpeed = 0;
 
