@@ -63,7 +63,7 @@ namespace symmetry
 	
 		public static float omejitevHitrosti = 0.001f;
 		public static long casovniKorak = 100;
-		public static float gKonstanta = -1; //pospeÅ¡ek gravitacije
+		public static float gKonstanta = -1; //pospešek gravitacije
 		public static int smerGravSile = 90; //v stopinjah
 		public static float silaCirculalWall = 15f;
 		public static float radijCirculalWall = 5f;
@@ -195,7 +195,7 @@ namespace symmetry
 			// 
 			this.menuItem4.Index = 2;
 			this.menuItem4.Text = "Exit";
-			this.menuItem4.Click += new System.EventHandler(this.menuItem4_Click_1);
+			this.menuItem4.Click += new System.EventHandler(this.menuItem4_Click);
 			// 
 			// button1
 			// 
@@ -613,13 +613,12 @@ namespace symmetry
 
 		private void panel1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			Color tempc;
-			Point intP, intP2, intP20;
+			Point intP, intP20;
 			Stroke1 s2= new Stroke1();
 			Stroke1 s3= new Stroke1();
 			Stroke1 s4 = new Stroke1();
 			int curveBend=0;
-			int foo;
+			int cornerIndex;
 			int tempI;
 			int imamoVse=1;
 			
@@ -628,7 +627,7 @@ namespace symmetry
 			int stevilo;
 			int indexK;
 			int masterIndex;
-			int bbb;
+			int copyBackIndex;
 
 			// A click without movement records no points and adds no stroke. The state below is
 			// still reset.
@@ -648,7 +647,6 @@ namespace symmetry
 					if(findPoint((Point)oneSt.markedCornersL[sqr])==true)
 					{
 						toCopyIndex = returnPointIndex((Point)oneSt.markedCornersL[sqr]);
-						intP = new Point(0,0);
 						s2.addPoint(oneSt.returnElement(toCopyIndex), oneSt.returnTimeOfElement(toCopyIndex));
 					}
 				}
@@ -689,10 +687,10 @@ namespace symmetry
 						// dropped and one fewer window slot is counted.
 						if(curveBend < subdivisionDistance/4)
 						{
-							foo = oneSt.markedCornersL.Count;
+							cornerIndex = oneSt.markedCornersL.Count;
 							if(curveBend != 0)
 							{
-								oneSt.markedCornersL.RemoveAt(foo-2);
+								oneSt.markedCornersL.RemoveAt(cornerIndex-2);
 							}
 							subSampleSize = oneSt.numberOfPoints()/subdivisionDistance + 1;
 						}
@@ -711,7 +709,6 @@ namespace symmetry
 					s4.markedCornersL.Clear();
 					for(toCopyIndex=0; toCopyIndex<oneSt.markedCornersL.Count; toCopyIndex++)
 					{
-						intP20 = (Point)oneSt.markedCornersL[toCopyIndex];
 						oneSt.tempMCL.Add((Point)oneSt.markedCornersL[toCopyIndex]);
 						s4.markedCornersL.Add((Point)oneSt.markedCornersL[toCopyIndex]);
 					}
@@ -752,13 +749,13 @@ namespace symmetry
 									s3 = subdivision(s3,3);
 								}
 							}
-							for(foo=0; foo<s4.markedCornersL.Count; foo++)
+							for(cornerIndex=0; cornerIndex<s4.markedCornersL.Count; cornerIndex++)
 							{
-								if( (Point)s3.markedCornersL[0] == (Point)s4.markedCornersL[foo])
+								if( (Point)s3.markedCornersL[0] == (Point)s4.markedCornersL[cornerIndex])
 								{
 									for(tempI=1; tempI<s3.markedCornersL.Count-1; tempI++)
 									{
-										s4.markedCornersL.Insert(foo+tempI, ( (Point)s3.markedCornersL[tempI] )    );
+										s4.markedCornersL.Insert(cornerIndex+tempI, ( (Point)s3.markedCornersL[tempI] )    );
 									}
 									break;
 								}
@@ -766,24 +763,24 @@ namespace symmetry
 						}
 					}
 					oneSt.markedCornersL.Clear();
-					for(bbb=0; bbb<s4.markedCornersL.Count; bbb++)
+					for(copyBackIndex=0; copyBackIndex<s4.markedCornersL.Count; copyBackIndex++)
 					{
-						oneSt.markedCornersL.Add( (Point)s4.markedCornersL[bbb] );
+						oneSt.markedCornersL.Add( (Point)s4.markedCornersL[copyBackIndex] );
 					}
 					// No segment was curved, so the polyline is squared up. The snapped points
 					// overwrite the corner list position by position.
 					if(imamoVse==1)
 					{
 						s2 = this.useTheForce(s2);
-						for(foo=0; foo<s2.numberOfPoints(); foo++)
+						for(cornerIndex=0; cornerIndex<s2.numberOfPoints(); cornerIndex++)
 						{
-							if(foo < oneSt.markedCornersL.Count)
+							if(cornerIndex < oneSt.markedCornersL.Count)
 							{
-								oneSt.markedCornersL[foo] = s2.returnElement(foo);
+								oneSt.markedCornersL[cornerIndex] = s2.returnElement(cornerIndex);
 							}
 							else
 							{
-								oneSt.markedCornersL.Add(s2.returnElement(foo));
+								oneSt.markedCornersL.Add(s2.returnElement(cornerIndex));
 							}
 						}
 					}
@@ -794,13 +791,13 @@ namespace symmetry
 				drawShape = false;
 
 				double max = 0;
-				double min2 = 0;
+				double speedMax = 0;
 				
 				for(int j=0; j<oneSt.numberOfPoints(); j++)
 				{
-					if(oneSt.returnRecognitionSpeed(j) > min2)
+					if(oneSt.returnRecognitionSpeed(j) > speedMax)
 					{
-						min2 = oneSt.returnRecognitionSpeed(j) ;
+						speedMax = oneSt.returnRecognitionSpeed(j) ;
 					}
 					if(oneSt.returnRecognition(j) > max)
 					{
@@ -808,9 +805,9 @@ namespace symmetry
 					}
 				}
 
-				double temp_result;
-				double temp4;
-				double temp1;
+				double dLinearity;
+				double dAngle;
+				double dSpeed;
 
 				// Combined corner score is the mean of three parts in 0..1. The first is curvature
 				// over its maximum. The second is the angle, mapped as a/90 up to 90 and
@@ -820,38 +817,38 @@ namespace symmetry
 				{
 					if(oneSt.returnRecognition(j) != -2)
 					{
-						temp_result = oneSt.returnRecognition(j)/(max);
+						dLinearity = oneSt.returnRecognition(j)/(max);
 					}
 					else
 					{
-						temp_result = 0;
+						dLinearity = 0;
 					}
 				
 					if(oneSt.returnRecognitionAngle(j) != -1)
 					{
 						if(oneSt.returnRecognitionAngle(j) <= 90)
 						{
-							temp4 = oneSt.returnRecognitionAngle(j)/90;
+							dAngle = oneSt.returnRecognitionAngle(j)/90;
 						}
 						else
 						{
-							temp4 = 1-( ( oneSt.returnRecognitionAngle(j)-90 ) /90);
+							dAngle = 1-( ( oneSt.returnRecognitionAngle(j)-90 ) /90);
 						}
 					}
 					else
 					{
-						temp4 = 0;
+						dAngle = 0;
 					}
 			
 					if(oneSt.returnRecognitionSpeed(j) != -1)
 					{
-						temp1 = ( 1 - ( oneSt.returnRecognitionSpeed(j) / min2 )  );
+						dSpeed = ( 1 - ( oneSt.returnRecognitionSpeed(j) / speedMax )  );
 					}
 					else
 					{
-						temp1 = 0;
+						dSpeed = 0;
 					}
-					oneSt.addRecognitionAll( (temp_result+temp1+temp4)/3);
+					oneSt.addRecognitionAll( (dLinearity+dSpeed+dAngle)/3);
 				}
 				p.Width = 8;
 				if(radioButton1.Checked)
@@ -861,8 +858,7 @@ namespace symmetry
 						lastPoint = oneSt.returnElement(j-1);
 						if(oneSt.returnRecognitionAll(j)>=0 && oneSt.returnRecognitionAll(j)<=1)
 						{
-							tempc = this.returnColor(oneSt.returnRecognitionAll(j));
-							p.Color = tempc;
+							p.Color = this.returnColor(oneSt.returnRecognitionAll(j));
 						}
 						else
 						{
@@ -951,7 +947,6 @@ namespace symmetry
 
 		public void changeDisplay()
 		{
-			Line n1 = new Line();
 			if(indexOfCorner<2)
 				indexOfCorner++;
 			else
@@ -962,7 +957,7 @@ namespace symmetry
 			objectDrawn = 0;
 		}
 
-		private void menuItem4_Click_1(object sender, System.EventArgs e)
+		private void menuItem4_Click(object sender, System.EventArgs e)
 		{
 			Form.ActiveForm.Close();
 		}
@@ -1038,13 +1033,13 @@ namespace symmetry
 		public void calcR(Stroke1 oneSt)
 		{
 			double max = 0;
-			double min2 = 0;
-			double temp_result;
+			double speedMax = 0;
+			double dLinearity;
 			for(int i=bord; i<oneSt.numberOfPoints(); i++)
 			{
-				if(oneSt.returnRecognitionSpeed(i)>min2)
+				if(oneSt.returnRecognitionSpeed(i)>speedMax)
 				{
-					min2 = oneSt.returnRecognitionSpeed(i);
+					speedMax = oneSt.returnRecognitionSpeed(i);
 				}
 				if(oneSt.returnRecognition(i)>max)
 				{
@@ -1055,47 +1050,47 @@ namespace symmetry
 			{
 				if(oneSt.returnRecognition(j) != -2)
 				{
-					temp_result = oneSt.returnRecognition(j)/(max);
+					dLinearity = oneSt.returnRecognition(j)/(max);
 				}
 				else
 				{
-					temp_result = 0;
+					dLinearity = 0;
 				}
-				double temp4;
+				double dAngle;
 				if(oneSt.returnRecognitionAngle(j) != -1)
 				{
 					// Unlike the mouse-up scoring, every angle up to 90 counts fully here.
 					if(oneSt.returnRecognitionAngle(j) <= 90)
 					{
-						temp4 = 1;
+						dAngle = 1;
 					}
 					else
 					{
-						temp4 = 1-( ( oneSt.returnRecognitionAngle(j)-90 ) /90);
+						dAngle = 1-( ( oneSt.returnRecognitionAngle(j)-90 ) /90);
 					}
 				}
 				else
 				{
-					temp4 = 0;
+					dAngle = 0;
 				}
-				double temp1;
+				double dSpeed;
 				if(oneSt.returnRecognitionSpeed(j) != -1)
 				{
-					temp1 = ( 1 - ( oneSt.returnRecognitionSpeed(j) / min2 )  );
+					dSpeed = ( 1 - ( oneSt.returnRecognitionSpeed(j) / speedMax )  );
 				}
 				else
 				{
-					temp1 = 0;						
+					dSpeed = 0;						
 				}
 				// The last point may not have a score yet, so it is appended. Earlier points are
 				// overwritten in place.
 				if(j >= oneSt.numberOfPoints()-1)
 				{
-					oneSt.addRecognitionAll((temp_result+temp1+temp4)/3);
+					oneSt.addRecognitionAll((dLinearity+dSpeed+dAngle)/3);
 				}
 				else
 				{
-					oneSt.ChangeRecognitionAll((temp_result+temp1+temp4)/3, j);
+					oneSt.ChangeRecognitionAll((dLinearity+dSpeed+dAngle)/3, j);
 				}
 			}
 		}
@@ -1178,7 +1173,7 @@ namespace symmetry
 		private void track_bar1_scroll(object sender, System.EventArgs e)
 		{
 			// Example: a value of 15 gives 0.75. The range is 0 to 1 for the maximum of 20.
-			this.Cprob = ((double)trackBar1.Value)*(0.05);
+			this.Cprob = trackBar1.Value*0.05;
 			this.statusBar1.Text = "Corner sensitivity: " + Cprob;
 		}
 		
@@ -1230,7 +1225,6 @@ namespace symmetry
 			Stroke1 s1;
 			Stroke1 s2;
 			double temp;
-			int lastO;
 			for(int k=0; k<allSt.numberOfStrokes(); k++)
 			{
 				s1 = allSt.returnStrokeObject(k);
@@ -1241,7 +1235,6 @@ namespace symmetry
 					{
 						for(int kk=0; kk<s2.markedCornersL.Count; kk++)
 						{
-							lastO = s1.markedCornersL.Count-1;
 							temp = this.pointDistance((Point)s1.markedCornersL[j], (Point)s2.markedCornersL[kk]);
 							if(distance >= temp && s1.markedCornersL[j] != s2.markedCornersL[kk])
 							{
@@ -1267,7 +1260,7 @@ namespace symmetry
 			if(checkBox1.Checked == true || drawShape == true)
 			{
 				this.Cdist = trackBar2.Value;
-				this.Cprob = ((double)trackBar1.Value)*(0.05);
+				this.Cprob = trackBar1.Value*0.05;
 				if(objectDrawn == 0)
 				{
 					this.narisiObjekte1();
@@ -1313,7 +1306,7 @@ namespace symmetry
 				else
 				{
 				this.Cdist = trackBar2.Value;
-				this.Cprob = ((double)trackBar1.Value)*(0.05);
+				this.Cprob = trackBar1.Value*0.05;
 				if(objectDrawn == 0)
 				{
 					this.narisiObjekte1();
@@ -1328,8 +1321,8 @@ namespace symmetry
 						Stroke1 sq = allSt.returnStrokeObject(i);
 						for(int j=0; j<sq.numberOfPoints()-1; j++)
 						{
-							Point intP = (Point)sq.returnElement(j);
-							Point intP2 = (Point)sq.returnElement(j+1);
+							Point intP = sq.returnElement(j);
+							Point intP2 = sq.returnElement(j+1);
 							g.DrawLine(p, intP, intP2);
 						}
 						for(int j=0; j<sq.markedCornersL.Count; j++)
@@ -1351,7 +1344,7 @@ namespace symmetry
 			if(checkBox1.Checked == true)
 			{
 				this.Cdist = trackBar2.Value;
-				this.Cprob = ((double)trackBar1.Value)*(0.05);
+				this.Cprob = trackBar1.Value*0.05;
 				if(objectDrawn == 0)
 				{
 					this.narisiObjekte1();
@@ -1387,7 +1380,7 @@ namespace symmetry
 			else
 			{
 				this.Cdist = trackBar2.Value;
-				this.Cprob = ((double)trackBar1.Value)*(0.05);
+				this.Cprob = trackBar1.Value*0.05;
 				if(objectDrawn == 0)
 				{
 					this.narisiObjekte1();
@@ -1403,8 +1396,8 @@ namespace symmetry
 					Stroke1 s1 = allSt.returnStrokeObject(strokeIndex);
 					for(int j=0; j<s1.numberOfPoints()-1; j++)
 					{
-						Point intP = (Point)s1.returnElement(j);
-						Point intP2 = (Point)s1.returnElement(j+1);
+						Point intP = s1.returnElement(j);
+						Point intP2 = s1.returnElement(j+1);
 						g.DrawLine(p, intP, intP2);
 					}
 					for(int j=0; j<s1.markedCornersL.Count; j++)
@@ -1422,7 +1415,7 @@ namespace symmetry
 		private void refreshScreen(Stroke1 s1)
 		{
 			this.Cdist = trackBar2.Value;
-			this.Cprob = ((double)trackBar1.Value)*(0.05);
+			this.Cprob = trackBar1.Value*0.05;
 			if(objectDrawn == 0)
 			{
 				this.narisiObjekte1();
@@ -1435,14 +1428,14 @@ namespace symmetry
 				Point intP, intP2;
 				for(int j=0; j<s1.numberOfPoints()-1; j++)
 				{
-					intP = (Point)s1.returnElement(j);
-					intP2 = (Point)s1.returnElement(j+1);
+					intP = s1.returnElement(j);
+					intP2 = s1.returnElement(j+1);
 					p.Color = Color.Black;
 					g.DrawLine(p, intP, intP2);
 					p.Color = Color.Aquamarine;
 					g.DrawRectangle(p, intP.X-5, intP.Y-5, 10, 10);
 				}
-				intP2 = (Point)s1.returnElement(s1.numberOfPoints()-1);
+				intP2 = s1.returnElement(s1.numberOfPoints()-1);
 				g.DrawRectangle(p, intP2.X-5, intP2.Y-5, 10, 10);
 				p.Color = Color.FromName("Black");
 			}
@@ -1452,7 +1445,7 @@ namespace symmetry
 		public void refreshScreenF()
 		{
 			this.Cdist = trackBar2.Value;
-			this.Cprob = ((double)trackBar1.Value)*(0.05);
+			this.Cprob = trackBar1.Value*0.05;
 			if(objectDrawn == 0)
 			{
 				this.narisiObjekte1();
@@ -1509,7 +1502,7 @@ namespace symmetry
 		{
 			HiPerfTimer h = new HiPerfTimer();
 			this.Cdist = trackBar2.Value;
-			this.Cprob = ((double)trackBar1.Value)*(0.05);
+			this.Cprob = trackBar1.Value*0.05;
 			double time=0;
 			if(checkBox1.Checked == true)
 			{
@@ -1549,8 +1542,8 @@ namespace symmetry
 					p.Color = Color.White;
 					for(int j=0; j<s1.numberOfPoints()-1; j++)
 					{
-						Point intP = (Point)s1.returnElement(j);
-						Point intP2 = (Point)s1.returnElement(j+1);
+						Point intP = s1.returnElement(j);
+						Point intP2 = s1.returnElement(j+1);
 						g.DrawLine(p, intP, intP2);
 					}
 					for(int j=0; j<s1.tempMCL.Count; j++)
@@ -1591,8 +1584,8 @@ namespace symmetry
 					p.Color = Color.White;
 					for(int j=0; j<s1.numberOfPoints()-1; j++)
 					{
-						Point intP = (Point)s1.returnElement(j);
-						Point intP2 = (Point)s1.returnElement(j+1);
+						Point intP = s1.returnElement(j);
+						Point intP2 = s1.returnElement(j+1);
 						g.DrawLine(p, intP, intP2);
 					}
 
@@ -1753,6 +1746,9 @@ namespace symmetry
 						}
 						// Only neighbours in the list (jj = ii ± 1) get their length rounded. The
 						// end point jj is moved along the ii→jj direction and ii stays fixed.
+						// Example with forceDistance 40: a 50 px segment leaves remainder 10, so
+						// toInsert is -10 and the segment becomes 40 px. A 70 px segment leaves
+						// remainder 30, so toInsert is +10 and the segment becomes 80 px.
 						if(ii == jj-1 || ii == jj+1)
 						{
 							remainder = distanceMed % Test_data.forceDistance;
@@ -1834,7 +1830,6 @@ namespace symmetry
 		{
 			ArrayList stFirst = new ArrayList();
 			ArrayList stSecond = new ArrayList();
-			ArrayList stSecondS = new ArrayList();
 			ArrayList stFirstFinal = new ArrayList();
 			PointF p1, p22, temp;
 			temp = new PointF();
@@ -1849,8 +1844,8 @@ namespace symmetry
 				for(int jj=z1; jj<z1+Test_data.subSampleSize; jj++)
 				{
 					add = (Point)str1.markedCornersL[jj];
-					temp.X = (float)add.X;
-					temp.Y = (float)add.Y;
+					temp.X = add.X;
+					temp.Y = add.Y;
 					stFirst.Add(temp);
 				}
 				for(int i=0; i<numOfLoops; i++)
@@ -1909,10 +1904,6 @@ namespace symmetry
 							
 							p1 = (PointF)stSecond[indeksOO];
 							p22 = (PointF)stFirst[j];
-							tempInt.X = (int)p1.X;
-							tempInt.Y = (int)p1.Y;
-							tempInt2.X = (int)p22.X;
-							tempInt2.Y = (int)p22.Y;
 							if(p1 == p22)
 							{
 								break;
@@ -1946,22 +1937,11 @@ namespace symmetry
 							tempInt2.Y = (int)p22.Y;
 							if(tempInt != tempInt2)
 							{
-								PointF p1All = ( (PointF)stFirst[j+1] );
-								stSecondS.Clear();
-								for(int oo=0; oo<stSecond.Count; oo++)
-								{
-									stSecondS.Add( ((PointF)stSecond[oo]) );
-								}
 								for(int l=0; l<stSecond.Count-2; l++)
 								{
 									p1 = (PointF)stSecond[l];
 									p22 = (PointF)stFirst[j];
 									tempInt.X = (int)p1.X;
-									// The rounding of adjacent segments in useTheForce relies on
-									// this rule. Example with forceDistance 40: a 50 px segment
-									// leaves remainder 10, so toInsert is -10 and the segment
-									// becomes 40 px. A 70 px segment leaves remainder 30, so
-									// toInsert is +10 and the segment becomes 80 px.
 									tempInt.Y = (int)p1.Y;
 									tempInt2.X = (int)p22.X;
 									tempInt2.Y = (int)p22.Y;
