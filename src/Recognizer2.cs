@@ -140,16 +140,14 @@ namespace symmetry
 
             double smerXP1YP1 = 0.0, smerXP1YP2 = 0.0, smerXP2YP1 = 0, smerXP2YP2 = 0;
 
-            double uAxbx, uAxby, uBxbx, uBxby, cosAlfa, vAddUA, vAddUB;
+            double uAxbx, uBxbx, uBxby, vAddUA, vAddUB;
             Point P1, P2, P3, P4;
             Point P01;
 
             ArrayList sucPointsI = new ArrayList();
             ArrayList sucPointsJ = new ArrayList();
 
-            Pen vmesnaCrtaZKoncnimiTockami = new Pen(Color.GreenYellow, 2);
-
-            int k = 0, n = 0;
+            int k = 0;
             P01 = new Point();
             
            for (i = 0; i < st.numberOfPoints() - 1; i++)
@@ -177,9 +175,6 @@ namespace symmetry
                         smerXP2YP2 = (P4.Y - P3.Y);
 
                         vAddUB = Math.Sqrt(smerXP2YP1 * smerXP2YP1 + smerXP2YP2 * smerXP2YP2);
-
-                        P01.X = P1.X + (int)smerXP2YP1;
-                        P01.Y = P1.Y + (int)smerXP2YP2;
 
                         uAxbx = smerXP1YP1 * smerXP2YP1 + smerXP1YP2 * smerXP2YP2;
                         // Cosine of the angle between segment i and segment j, then converted to
@@ -219,7 +214,6 @@ namespace symmetry
                             uBxby = P4.Y -st.returnElement(j + 1).Y;
 
                             //zagotovimo, da bosta koordinati 100%  koncna, lahko je tudi boljse med zaokrozitvijo...
-                            //Perubah koordinat titik tidak bersyarat
                             for (k = j + 2; k < st.numberOfPoints(); k++)
                             {
                                 if (k != j + 1)
@@ -282,7 +276,6 @@ namespace symmetry
             }
 
             sucPointsJ.Clear(); sucPointsI.Clear();
-            vmesnaCrtaZKoncnimiTockami.Dispose();
 
             return st;
         }//konec funkcije
@@ -310,18 +303,14 @@ namespace symmetry
 
             double smerXP1YP1 = 0.0, smerXP1YP2 = 0.0, smerXP2YP1 = 0, smerXP2YP2 = 0;
 
-            double uAxbx, uAxby, uBxbx, uBxby, cosAlfa, vAddUA, vAddUB;
-            Point P1, P2, P3, P4, P5;
-            Point P01;
+            double uAxbx, uBxbx, uBxby, vAddUA, vAddUB;
+            Point P1, P2, P3, P4;
 
             ArrayList sucPointsI = new ArrayList();
             ArrayList sucPointsJ = new ArrayList();
             ArrayList sucPointsStroke = new ArrayList();
 
-            Pen vmesnaCrtaZKoncnimiTockami = new Pen(Color.GreenYellow, 2);
-
-            int k = 0, n = 0;
-            P01 = new Point();
+            int k = 0;
             int sosed = 0;
 
             //Pojdemo cez vsakega soseda s trenutnega obrisa
@@ -355,9 +344,6 @@ namespace symmetry
                             smerXP2YP2 = (P4.Y - P3.Y);
 
                             vAddUB = Math.Sqrt(smerXP2YP1 * smerXP2YP1 + smerXP2YP2 * smerXP2YP2);
-
-                            P01.X = P1.X + (int)smerXP2YP1;
-                            P01.Y = P1.Y + (int)smerXP2YP2;
 
                             uAxbx = smerXP1YP1 * smerXP2YP1 + smerXP1YP2 * smerXP2YP2;
                             uAxbx = uAxbx / (vAddUA * vAddUB);
@@ -477,7 +463,6 @@ namespace symmetry
                 }
             }
             sucPointsJ.Clear(); sucPointsI.Clear(); sucPointsStroke.Clear();
-            vmesnaCrtaZKoncnimiTockami.Dispose();
 
             return st;
         }

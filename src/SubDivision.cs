@@ -26,7 +26,6 @@ namespace symmetry
 		{
 			ArrayList Vold=new ArrayList();
 			ArrayList Vnew=new ArrayList();
-			ArrayList V2=new ArrayList();
 			ArrayList newV=new ArrayList();
 
 			PointF pf1, pf2;
@@ -38,8 +37,8 @@ namespace symmetry
 				{
 					Point p=(Point)str1.markedCornersL[j];
 					pf1=new PointF();
-					pf1.X=(float)p.X;
-					pf1.Y=(float)p.Y;
+					pf1.X=p.X;
+					pf1.Y=p.Y;
 					Vold.Add(pf1);
 				}
 
@@ -65,12 +64,6 @@ namespace symmetry
 						{
 							pf1=(PointF)Vnew[p];
 							pf2=(PointF)Vold[l];
-							Point Pnew=new Point();
-							Pnew.X=(int)pf1.X;
-							Pnew.Y=(int)pf1.Y;
-							Point Pold=new Point();
-							Pold.X=(int)pf2.X;
-							Pold.Y=(int)pf2.Y;
 							if(pf1==pf2)
 							{
 								break;
@@ -102,12 +95,6 @@ namespace symmetry
 						{
 							pf1=(PointF)Vnew[p];
 							pf2=(PointF)Vold[n];
-							Point Pnew=new Point();
-							Pnew.X=(int)pf1.X;
-							Pnew.Y=(int)pf1.Y;
-							Point Pold=new Point();
-							Pold.X=(int)pf2.X;
-							Pold.Y=(int)pf2.Y;
 							if(pf1==pf2)
 							{
 								break;
@@ -131,7 +118,7 @@ namespace symmetry
 						double y=(pf1.Y+pf2.Y)/2;
 					
 						PointF np=new PointF((float)x, (float)y);
-						pf1=(PointF)np;
+						pf1=np;
 						pf2=(PointF)Vold[l+1];
 						
 
@@ -143,19 +130,10 @@ namespace symmetry
 						Pold.Y=(int)pf2.Y;
 						if(Pnew!=Pold)
 						{
-							V2.Clear();
-							for(int l1=0; l1<Vnew.Count; l1++)
-							{
-								V2.Add((PointF)Vnew[l1]);
-							}
 							for(int l1=0; l1<Vnew.Count-2; l1++)
 							{
 								pf1=(PointF)Vnew[l1];
 								pf2=(PointF)Vold[l];
-								Pnew.X=(int)pf1.X;
-								Pnew.Y=(int)pf1.Y;
-								Pold.X=(int)pf2.X;
-								Pold.Y=(int)pf2.Y;
 								if(pf1==pf2)
 								{
 									Vnew.Insert(l1, np);
