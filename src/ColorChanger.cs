@@ -43,7 +43,7 @@ namespace symmetry
         {
             // svet sets only the alpha, and the incoming alpha is discarded. Outside 0 to 1 the
             // value leaves 0..255, and FromArgb throws ArgumentException.
-            c = System.Drawing.Color.FromArgb((int)(255 * svet), (int)(c.R), (int)(c.G), (int)(c.B));
+            c = System.Drawing.Color.FromArgb((int)(255 * svet), c.R, c.G, c.B);
 
             return c;
         }

@@ -105,7 +105,7 @@ public class SupportClass
 			// An empty collection returns true, since the loop never runs. The scan stops at the
 			// first missing element, and a null collection throws NullReferenceException.
 			bool result=true;
-			System.Collections.IEnumerator tempEnumerator=(System.Collections.IEnumerator)((System.Collections.IEnumerable)collection).GetEnumerator();
+			System.Collections.IEnumerator tempEnumerator=collection.GetEnumerator();
 			while(tempEnumerator.MoveNext())
 				if(!(result=Contains(tempEnumerator.Current)))
 					break;
@@ -158,7 +158,7 @@ public class SupportClass
             // while it is being enumerated, which ArrayList's enumerator rejects with
             // InvalidOperationException.
             bool result=false;
-            System.Collections.IEnumerator tempEnumerator=((System.Collections.IEnumerable)collection).GetEnumerator();
+            System.Collections.IEnumerator tempEnumerator=collection.GetEnumerator();
             while(tempEnumerator.MoveNext())
             {
                 if (!result && Contains(tempEnumerator.Current))
